@@ -1,0 +1,22 @@
+using UnityEngine;
+
+
+
+public class LevelStatus : MonoBehaviour
+{
+	/// <summary>
+	/// Static, so it is one value shared by every level object.
+	/// </summary>
+	public static int itemsNeeded = 10;
+	 
+	 
+     void Awake()
+    {
+    }
+
+    public void LevelCompleted()
+    {
+		
+    } 
+
+}

@@ -1,0 +1,313 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+[RequireComponent(typeof (GUITexture))]
+public class levelXZ_GUI_menu : MonoBehaviour
+{
+	int ScreenWidth = 480;
+	int ScreenHeight = 320;
+	[NonSerialized]
+	public static Vector3 IphoneAcc = Vector3.zero;
+	/// <summary>
+	/// Infinity marks "no previous value", so the first frame takes the raw reading without
+	/// smoothing.
+	/// </summary>
+	private float lastX = float.PositiveInfinity;
+	private float lastZ = float.PositiveInfinity;
+	private float smooth;
+	private GUITexture gui;
+	private float LowPassKernelWidthInSeconds = 0.1F;
+private float AccelerometerUpdateInterval = 1.0F / 60.0F;
+private float LowPassFilterFactor;
+private Vector3 lowPassValue = Vector3.zero;
+	private GameController o_script;
+
+	public levelXZ_GUI_menu ()
+	{
+		// With 1/60 and 0.1 the factor is about 0.167, so each sample moves the filtered value a
+		// sixth of the way.
+		LowPassFilterFactor = AccelerometerUpdateInterval / LowPassKernelWidthInSeconds;
+	}
+
+	// Awake is called when the script instance is being loaded.
+	public virtual void Awake ()
+	{
+		gui = (GUITexture)GetComponent (typeof (GUITexture));
+		// Uses the fixed 480 width, not Screen.width; with a 13 pixel inset x becomes 240 - 13 =
+		// 227 before Update moves it.
+		float wi = (ScreenWidth / 2) - gui.pixelInset.width;
+		Rect pixInset = gui.pixelInset;
+		pixInset.x = wi;
+		gui.pixelInset = pixInset;
+		float hi = 0;
+		Rect pixInsetH = gui.pixelInset;
+		pixInsetH.y = hi;
+		gui.pixelInset = pixInsetH;
+		// If no GameController is found, only a log is written; Update on Android still calls
+		// FixAcceleration on it.
+		o_script = (GameController)GameObject.FindObjectOfType (typeof (GameController));
+		if(!o_script) {
+			Debug.Log ("No link to Game Status");
+		}
+	}
+
+	public virtual void Start ()
+	{
+		// Seeding the filter with the current reading keeps the first frames from sliding in from
+		// zero.
+		lowPassValue = Input.acceleration;
+		if(GameController.oniPad)
+		{
+			gui.texture = (Texture)Resources.Load ("point_ipad");
+			if(Screen.width == 1280) {
+			int width = 21;
+			Rect rwi = gui.pixelInset;
+			rwi.width = width;
+			gui.pixelInset = rwi;
+			int height = 21;
+			Rect rhi = gui.pixelInset;
+			rhi.height = height;
+			gui.pixelInset = rhi;
+			}
+			else {
+				int width = 19;
+				Rect rwi = gui.pixelInset;
+				rwi.width = width;
+				gui.pixelInset = rwi;
+				int height = 19;
+				Rect rhi = gui.pixelInset;
+				rhi.height = height;
+				gui.pixelInset = rhi;
+			}
+			gui.color = new Color (0.5F, 0.5F, 0.5F, 0.5F);
+			return;
+		}
+		if(GameController.fourthGen)
+		{
+			gui.texture = (Texture)Resources.Load ("point_ipad");
+			int width = 19;
+			Rect rwi = gui.pixelInset;
+			rwi.width = width;
+			gui.pixelInset = rwi;
+			int height = 19;
+			Rect rhi = gui.pixelInset;
+			rhi.height = height;
+			gui.pixelInset = rhi;
+			gui.color = new Color (0.5F, 0.5F, 0.5F, 0.5F);
+			return;
+		}
+		
+		// The fallback keeps the existing texture and colour and only sets a 13 pixel square.
+		int width2 = 13;
+		Rect rwi2 = gui.pixelInset;
+		rwi2.width = width2;
+		gui.pixelInset = rwi2;
+		int height2 = 13;
+		Rect rhi2 = gui.pixelInset;
+		rhi2.height = height2;
+		gui.pixelInset = rhi2;
+	}
+
+	public virtual void Update ()
+	{
+		float xx = 0;
+		float zz = 0;
+		smooth = GameController.Smoothing;
+		if(Application.platform == RuntimePlatform.Android) {
+			// The reading is filtered before FixAcceleration; each call also advances
+			// lowPassValue.
+			IphoneAcc = Input.acceleration;
+			IphoneAcc = LowPassFilterAccelerometer (IphoneAcc);
+			Vector3 accRawVector = o_script.FixAcceleration (IphoneAcc);
+			zz = accRawVector.x;
+			xx = -accRawVector.y;
+			// Clamping limits the tilt to 0.225, so gravity.x stays within 2.25 * Sensib either
+			// way.
+			zz = Mathf.Clamp (accRawVector.x, -0.225F, 0.225F);
+			xx = -Mathf.Clamp (accRawVector.y, -0.225F, 0.225F);
+			float px = xx * GameController.Sensib * 10;
+			Vector3 jk1 = Physics.gravity;
+			jk1.x = px;
+			Physics.gravity = jk1;
+		}
+		else {
+			// Mouse input is not clamped and not multiplied by 10, and its gravity is set before
+			// smoothing.
+			xx = -Input.GetAxis ("Mouse X");
+			zz = -Input.GetAxis ("Mouse Y");
+			float px = xx * GameController.Sensib;
+			Vector3 jk1 = Physics.gravity;
+			jk1.x = px;
+			Physics.gravity = jk1;
+		}
+		// The lerp factor is smooth * deltaTime; at 60 fps and smooth 6 the marker covers a tenth
+		// of the gap per frame.
+		if(smooth > 0 && lastX != float.PositiveInfinity){
+			xx = Mathf.Lerp (lastX, xx, smooth * Time.deltaTime);
+		}
+		lastX = xx;
+		if(smooth > 0 && lastZ != float.PositiveInfinity){
+			zz = Mathf.Lerp (lastZ, zz, smooth * Time.deltaTime);
+		}
+		lastZ = zz;
+		if(GameController.oniPad){
+			if(Screen.width == 1280){
+				float px = 179f * GameController.multipw + xx * 144;
+				Rect rx = gui.pixelInset;
+				rx.x = px;
+				gui.pixelInset = rx;
+				// On a 1280 wide screen the later height checks overwrite earlier ones; 800 ends
+				// with base 191, 720 or less with 171 and 91.
+				if(Screen.height > 720) {
+					float pz = 92f * GameController.multiph + zz * 144;
+					Rect ry = gui.pixelInset;
+					ry.y = pz;
+					gui.pixelInset = ry;
+				}
+				if(Screen.height == 768) {
+					float pz = 92f * GameController.multiph + zz * 144;
+					Rect ry = gui.pixelInset;
+					ry.y = pz;
+					gui.pixelInset = ry;
+				}
+				if(Screen.height == 752) {
+					px = 179f * GameController.multipw + xx * 144;
+					rx = gui.pixelInset;
+					rx.x = px;
+					gui.pixelInset = rx;
+					float pz = 92f * GameController.multiph + zz * 144;
+					Rect ry = gui.pixelInset;
+					ry.y = pz;
+					gui.pixelInset = ry;
+				}
+				if(Screen.height == 800) {
+					px = 191f * GameController.multipw + xx * 144;
+					rx = gui.pixelInset;
+					rx.x = px;
+					gui.pixelInset = rx;
+					float pz = 92f * GameController.multiph + zz * 144;
+					Rect ry = gui.pixelInset;
+					ry.y = pz;
+					gui.pixelInset = ry;
+				}
+				if(Screen.height <= 720) {
+					px = 171f * GameController.multipw + xx * 144;
+					rx = gui.pixelInset;
+					rx.x = px;
+					gui.pixelInset = rx;
+					float pz = 91f * GameController.multiph + zz * 144;
+					Rect ry = gui.pixelInset;
+					ry.y = pz;
+					gui.pixelInset = ry;
+				}
+			}
+			if(Screen.width == 1196) {
+				float px = 184f * GameController.multipw + xx * 144;
+				Rect rx = gui.pixelInset;
+				rx.x = px;
+				gui.pixelInset = rx;
+				float pz = 92f * GameController.multiph + zz * 144;
+				Rect ry = gui.pixelInset;
+				ry.y = pz;
+				gui.pixelInset = ry;
+			}
+			if(Screen.width == 1024) {
+				if(Screen.height == 600) {
+					float px = 379 + xx * 144;
+					Rect rx = gui.pixelInset;
+					rx.x = px;
+					gui.pixelInset = rx;
+					float pz = 170 + zz * 144;
+					Rect ry = gui.pixelInset;
+					ry.y = pz;
+					gui.pixelInset = ry;
+				}
+				if(Screen.height == 552) {
+					float px = 349 + xx * 144;
+					Rect rx = gui.pixelInset;
+					rx.x = px;
+					gui.pixelInset = rx;
+					float pz = 156 + zz * 144;
+					Rect ry = gui.pixelInset;
+					ry.y = pz;
+					gui.pixelInset = ry;
+				}
+				if(Screen.height == 580) {
+					float px = 367 + xx * 144;
+					Rect rx = gui.pixelInset;
+					rx.x = px;
+					gui.pixelInset = rx;
+					float pz = 165 + zz * 144;
+					Rect ry = gui.pixelInset;
+					ry.y = pz;
+					gui.pixelInset = ry;
+				}
+				
+			}
+		}
+		
+		else if(GameController.fourthGen){
+			if(Screen.width == 960){
+				float px = 341 + xx * 144;
+				Rect rx = gui.pixelInset;
+				rx.x = px;
+				gui.pixelInset = rx;
+				float pz = 153 + zz * 144;
+				Rect ry = gui.pixelInset;
+				ry.y = pz;
+				gui.pixelInset = ry;
+			}
+			if(Screen.width == 854){
+				float px = 302 + xx * 144;
+				Rect rx = gui.pixelInset;
+				rx.x = px;
+				gui.pixelInset = rx;
+				float pz = 135 + zz * 144;
+				Rect ry = gui.pixelInset;
+				ry.y = pz;
+				gui.pixelInset = ry;
+			}
+			if(Screen.width == 848){
+				float px = 302 + xx * 128;
+				Rect rx = gui.pixelInset;
+				rx.x = px;
+				gui.pixelInset = rx;
+				float pz = 135 + zz * 128;
+				Rect ry = gui.pixelInset;
+				ry.y = pz;
+				gui.pixelInset = ry;
+			}
+			if(Screen.width == 800){
+				float px = 302 + xx * 128;
+				Rect rx = gui.pixelInset;
+				rx.x = px;
+				gui.pixelInset = rx;
+				float pz = 135 + zz * 128;
+				Rect ry = gui.pixelInset;
+				ry.y = pz;
+				gui.pixelInset = ry;
+			}
+		}
+		
+		else {
+			float px = 201 + xx * 64;
+			Rect rx = gui.pixelInset;
+			rx.x = px;
+			gui.pixelInset = rx;
+			float pz = 90 + zz * 64;
+			Rect ry = gui.pixelInset;
+			ry.y = pz;
+			gui.pixelInset = ry;
+		}
+	}
+
+	/// <summary>
+	/// Exponential low-pass filter; its state persists in lowPassValue across calls.
+	/// </summary>
+	public virtual Vector3 LowPassFilterAccelerometer (Vector3 newSample)
+	{
+		lowPassValue = Vector3.Lerp (lowPassValue, newSample, LowPassFilterFactor);
+		return lowPassValue;
+	}
+}
