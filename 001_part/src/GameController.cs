@@ -46,6 +46,7 @@ public class GameController : MonoBehaviour
 	public static Texture2D smartDeviceLoadPic;
 	public static string longString = "User is offline";
 	public static string shortString = string.Empty;
+	public static string myString;
 	public static string[] incomingChallengeKeys = new string[4];
 	public static string[] outgoingChallengeKeys = new string[4];
 	
@@ -152,6 +153,10 @@ public class GameController : MonoBehaviour
 		openFeint = new OpenFeintFacade();
 		
 		openFeint.Init("Mad O Ball 3D Universal", "YOUR_PRODUCT_KEY", "YOUR_PRODUCT_SECRET", "YOUR_APP_ID", 3);
+		
+		adManager = new AdMobGoogle();
+		adManager.Init("YOUR_ADMOB_ID", string.Empty);
+		adStarted = true;
 		
 		ActualWorld = 3;
 		
@@ -350,8 +355,7 @@ public class GameController : MonoBehaviour
 		
 		openFeint.Dispose();
 		
-		// Start never assigns adManager, so it is checked for null. openFeint and vibration are
-		// created in Start.
+		// Start creates openFeint, adManager and vibration; only adManager is checked for null.
 		if (adManager != null)
 		adManager.Dispose();
 		

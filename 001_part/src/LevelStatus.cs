@@ -16,7 +16,7 @@ public class LevelStatus : MonoBehaviour
 
     public void LevelCompleted()
     {
-		
+		((RigidController)GameObject.Find("Player").GetComponent(typeof(RigidController))).LevelCompleted();
     } 
 
 }

@@ -407,11 +407,14 @@ public class RigidController : UnityEngine.MonoBehaviour
 		}
 		o_script.gameObject.audio.loop = false;
 		// Level numbers start at 1 and index these tables at Level-1. World is used as the index
-		// without change.
-		codestring = GameController.OFLBcode[GameController.ActualLevel - 1][GameController.ActualWorld];
-		achl = GameController.OFALcode[GameController.ActualLevel - 1][GameController.ActualWorld];
-		achlevelstring = string.Empty + achl;
-		trackName = GameController.altName[GameController.ActualLevel - 1][GameController.ActualWorld];
+		// without change; the rows hold the five race worlds only, so the tutorial skips them.
+		if (GameController.ActualWorld != 5)
+		{
+			codestring = GameController.OFLBcode[GameController.ActualLevel - 1][GameController.ActualWorld];
+			achl = GameController.OFALcode[GameController.ActualLevel - 1][GameController.ActualWorld];
+			achlevelstring = string.Empty + achl;
+			trackName = GameController.altName[GameController.ActualLevel - 1][GameController.ActualWorld];
+		}
 		GameController.challengeLaunched = true;
 		// Auto refill tops the tank up from the reserve. If the reserve can't fill the tank, all
 		// of it goes in. Example: capacity 100, left 30, total 200 gives left 100 and total 130.

@@ -24,7 +24,7 @@ public class AdMobGoogle: IDisposable
 		calledInit = true;
 		// Assumes the banner shows once started; ShowAd and HideAd change this later.
 		AdVisible = true;
-		cls_AdMob.Call("SetupListener");
+		cls_AdMob.CallStatic("SetupListener");
 	}
 
 	public bool isInitialized()
