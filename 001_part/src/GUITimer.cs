@@ -130,7 +130,7 @@ public class GUITimer : MonoBehaviour
 			// The minus sign is added to the minutes text only, since seconds and fraction are
 			// already shown as absolute values.
 			if((seconds<0)||(fraction<0)||(minutes<0))
-				zero = "-"+minutes.ToString();
+				zero = "-"+Mathf.Abs(minutes).ToString();
 			else
 				zero = minutes.ToString();
 			// The format is minutes, a single quote, two-digit seconds, a double quote, a dot and

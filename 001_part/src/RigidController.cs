@@ -420,7 +420,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		// of it goes in. Example: capacity 100, left 30, total 200 gives left 100 and total 130.
 		if (GameController.hAutoRefill == 1)
 		{
-			if (GameController.TotalHydrogen > GameController.hTankCapacity)
+			if (GameController.TotalHydrogen > GameController.hTankCapacity - GameController.HydrogenLeft)
 			{
 				int refill = GameController.hTankCapacity - GameController.HydrogenLeft;
 				GameController.TotalHydrogen -= refill;
