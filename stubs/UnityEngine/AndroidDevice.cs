@@ -33,7 +33,6 @@ namespace UnityEngine
 		internal static Dictionary<string, Type> Classes = new Dictionary<string, Type>
 		{
 			{ "com.unity3d.player.UnityPlayer", typeof(UnityPlayer) },
-			{ "android.os.Vibrator", typeof(Vibrator) },
 			{ "com.unity3d.Plugin.adMobGoogle", typeof(AdMobPlugin) },
 			{ "com.unity3d.Plugin.openFeint", typeof(OpenFeintPlugin) },
 		};
