@@ -137,7 +137,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return ownTransform; } }
-		public GameObject gameObject { get { return this; } }
 
 		public Component GetComponent(Type type)
 		{
@@ -192,7 +191,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
@@ -240,8 +238,6 @@ namespace UnityEngine
 					value.children.Add(this);
 			}
 		}
-
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		public Transform Find(string name)
 		{
