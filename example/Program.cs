@@ -108,8 +108,7 @@ public static class Program
 		Host.Frames(260, 0.02f);
 		Step("end sequence over");
 		Host.Click("NEXT TRACK");
-		Host.Frame(0.02f);
-		Host.Frames(5, 0.02f);
+		Host.Frames(6, 0.02f);
 		Step("NEXT TRACK: levels asked " + string.Join(", ", Host.LevelsAsked) + ", now level " + GameController.ActualLevel);
 
 		Host.Quit();

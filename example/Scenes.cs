@@ -122,8 +122,7 @@ public static class Scenes
 		timer.enabled = false;
 		timer.iPadfont = new Font();
 		timer.iPadfontmat = new Material();
-		Make("GUImph", typeof(GUIText)).AddComponent(typeof(GUImph));
-		Get<GUImph>(GameObject.Find("GUImph")).enabled = false;
+		((GUImph)Make("GUImph", typeof(GUIText)).AddComponent(typeof(GUImph))).enabled = false;
 		GameObject hud = Hidden(Make("GUIHUD", typeof(GUITexture), typeof(AudioSource)));
 		GUIHUD hudscript = (GUIHUD)hud.AddComponent(typeof(GUIHUD));
 		hudscript.enabled = false;

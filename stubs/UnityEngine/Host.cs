@@ -91,9 +91,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			foreach (GameObject g in objects.ToArray())
-				if (!g.keptOnLoad && g.transform.parent == null)
-					Object.Destroy(g);
-			foreach (GameObject g in objects.ToArray())
 				if (!g.keptOnLoad)
 					Object.Destroy(g);
 			Action build;
