@@ -68,6 +68,7 @@ public class BootTests
 		Assert.Equal(12f, PlayerPrefs.GetFloat("Sensit"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CameraTiltBolInt"));
 		Assert.Equal(40, PlayerPrefs.GetInt("NumSvL"));
+		Assert.Equal(1, PlayerPrefs.GetInt("ffE"));
 		Assert.Throws<AndroidJavaException>(() => GameController.openFeint.OpenDashboard());
 		Assert.Throws<AndroidJavaException>(() => GameController.adManager.RefreshAd());
 		Assert.Throws<AndroidJavaException>(() => GameController.vibration.Cancel());

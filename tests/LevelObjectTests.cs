@@ -77,6 +77,8 @@ public class LevelObjectTests
 		GameObject first = GameObject.Find("spawnPoint1START"), check = GameObject.Find("Checkpoint"), sign = GameObject.Find("GUIFcheckpoint");
 		DangerTrigger warning = (DangerTrigger)GameObject.Find("Danger").GetComponent(typeof(DangerTrigger));
 		Assert.Same(first.GetComponent(typeof(Respawn)), Respawn.currentRespawn);
+		Assert.Equal(1, first.particleEmitter.emitted);
+		Assert.False(first.particleEmitter.emit);
 		first.audio.Play();
 		warning.gameObject.SendMessage("OnTriggerEnter", Fresh.Player.collider);
 		check.SendMessage("OnTriggerEnter", Fresh.Player.collider);
@@ -114,6 +116,13 @@ public class LevelObjectTests
 		danger.SendMessage("OnTriggerEnter", Fresh.Player.collider);
 		Host.Frame(0.02f);
 		Assert.True(balloon.guiTexture.enabled);
+		// Re-armed mid-blink: hidden, and blinks again on the next entry
+		GameObject.Find("Checkpoint").SendMessage("OnTriggerEnter", Fresh.Player.collider);
+		Host.Frame(0.02f);
+		Assert.False(balloon.guiTexture.enabled);
+		danger.SendMessage("OnTriggerEnter", Fresh.Player.collider);
+		Host.Frame(0.02f);
+		Assert.True(balloon.guiTexture.enabled);
 		// 0.26 s in: the second quarter second, off
 		Host.Frames(12, 0.02f);
 		Assert.False(balloon.guiTexture.enabled);
@@ -121,10 +130,6 @@ public class LevelObjectTests
 		danger.SendMessage("OnTriggerEnter", Fresh.Player.collider);
 		Host.Frame(0.02f);
 		Assert.False(balloon.guiTexture.enabled);
-		GameObject.Find("Checkpoint").SendMessage("OnTriggerEnter", Fresh.Player.collider);
-		danger.SendMessage("OnTriggerEnter", Fresh.Player.collider);
-		Host.Frame(0.02f);
-		Assert.True(balloon.guiTexture.enabled);
 		Assert.Equal(0, RigidController.tutHole);
 	}
 
@@ -215,7 +220,8 @@ public class LevelObjectTests
 		metro.SendMessage("OnTriggerEnter", Fresh.Player.collider);
 		Host.Frame(0.02f);
 		Assert.Equal(new Vector3(20.2f, 0, 70.2f), metro.transform.position);
-		Fresh.Player.transform.position = sponda.transform.position + new Vector3(0, 0.5f, 0);
+		// Half a unit above where the bumper carries the sponda in the next frame
+		Fresh.Player.transform.position = new Vector3(20.4f, 0.5f, 70.4f);
 		Host.Frame(0.02f);
 		Assert.Equal(15, mover.speedstep, 3);
 		Host.Frame(0.02f);

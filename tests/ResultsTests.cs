@@ -23,14 +23,7 @@ public class ResultsTests
 	[Fact]
 	public void Job12_Landing_KillsOverFiveMakesDizzyOverThreeElsePuffs()
 	{
-		Fresh.Boot();
-		GameController.forceFeedbackEnabled = 1;
-		Host.LoadLevel("DummyScene");
-		Host.Touches = new Touch[] { new Touch(300, 300, TouchPhase.Began), new Touch(700, 300, TouchPhase.Began) };
-		Host.Frame(0.02f);
-		Host.Touches = new Touch[0];
-		Host.Frames(150, 0.02f);
-		Fresh.Contact("OnCollisionEnter");
+		Fresh.Play();
 		GameObject.Find("Checkpoint").SendMessage("OnTriggerEnter", Fresh.Player.collider);
 		Host.Logged.Clear();
 		AndroidDevice.VibratorCalls.Clear();
@@ -80,9 +73,12 @@ public class ResultsTests
 		Assert.DoesNotContain(Host.Drawn, r => r.Text == "NEXT TRACK");
 		Host.Frame(0.02f);
 		Assert.Contains(Host.Drawn, r => r.Text == "NEXT TRACK");
-		Host.Click("");
+		Host.ClickAt(890, 130);
 		Host.Frame(0.02f);
 		Assert.Contains("OpenFeint: LaunchDashboardWithLeaderboardID 736377", Host.Logged);
+		Host.ClickAt(100, 120);
+		Host.Frame(0.02f);
+		Assert.Contains("OpenFeint: LaunchDashboard", Host.Logged);
 		Host.Click("NEXT TRACK");
 		Host.Frame(0.02f);
 		Assert.Equal(2, GameController.ActualLevel);

@@ -97,7 +97,7 @@ public class RunTests
 		GameObject player = Fresh.Player;
 		Assert.Equal(new Vector3(4, 3, 6), player.transform.position);
 		Assert.True(player.rigidbody.useGravity);
-		Assert.True(GameObject.Find("spawnPoint1START").particleEmitter.emit);
+		Assert.Equal(1, GameObject.Find("spawnPoint1START").particleEmitter.emitted);
 		Assert.True(GameObject.Find("GUIHUD").guiTexture.enabled);
 		Assert.True(GameObject.Find("GUItime").guiText.enabled);
 		Assert.True(((GUITimer)GameObject.Find("GUItime").GetComponent(typeof(GUITimer))).enabled);
@@ -288,10 +288,12 @@ public class RunTests
 		Host.Frame(0.02f);
 		Assert.Equal(new Vector3(0, 1, 0), player.transform.position);
 		Assert.Equal(6, ThirdPersonStatus.health);
-		Host.Frames(11, 0.02f);
-		Assert.Equal(5, ThirdPersonStatus.health);
+		Assert.True(GameObject.Find("Grey_color").renderer.enabled);
+		Host.Frames(45, 0.02f);
+		Assert.False(GameObject.Find("blue_glow").renderer.enabled);
 		Fresh.Contact("OnCollisionEnter");
 		Assert.Equal(6, ThirdPersonStatus.health);
+		Assert.True(GameObject.Find("blue_glow").renderer.enabled);
 	}
 
 	[Fact]

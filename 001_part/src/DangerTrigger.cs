@@ -54,5 +54,11 @@ public class DangerTrigger : MonoBehaviour
 			// On and off four times a second, hidden once blinkTime has passed.
 			balloon.guiTexture.enabled = elapsedTime < blinkTime && (int)(elapsedTime * 4) % 2 == 0;
 		}
+		// Re-armed by Respawn, maybe mid-blink: the balloon hides until the next entry.
+		else if (elapsedTime >= 500 && balloon)
+		{
+			balloon.guiTexture.enabled = false;
+			balloon = null;
+		}
 	}
 }

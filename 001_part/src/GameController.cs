@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour
 	public static int TotalHydrogen = 5000;
 	public static int MaxHydrogen = 100000;
 	public static int HydrogenLeft = 100;
-	public static int forceFeedbackEnabled;
+	public static int forceFeedbackEnabled = 1;
 	public static int hTankCapacity = 100;
 	public static int numDjLeft = 5;
 	public static int numAbLeft = 25;

@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The start spawn point's ring, set off at play start as a checkpoint's is in Respawn.SetActive.
+/// The start spawn point's ring: a single burst at play start, where a checkpoint's ring emits
+/// until Respawn.SetInactive.
 /// </summary>
 public class SingleRing : MonoBehaviour
 {
 	public void SpawnRing()
 	{
-		particleEmitter.emit = true;
+		particleEmitter.Emit();
 		audio.Play();
 	}
 }

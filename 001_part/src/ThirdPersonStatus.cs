@@ -23,11 +23,23 @@ public class ThirdPersonStatus : MonoBehaviour
 	// health is static, so each scene starts full.
 	void Awake()
 	{
-		RestoreHealth();
+		health = maxHealth;
 	}
 
+	// The ball vanished at health 2: a landing or a death shows it again, but not the crash,
+	// whose countdown shows it itself.
 	public void RestoreHealth()
 	{
+		if (health <= 2 && RigidController.AboutToDie == 0)
+		{
+			if (GameController.PhysMat == 0 || GameController.PhysMat == 4)
+			{
+				GameObject.Find("Grey_color").renderer.enabled = true;
+				GameObject.Find("blue_glow").renderer.enabled = true;
+			}
+			else
+				GameObject.Find("playerobj").renderer.enabled = true;
+		}
 		health = maxHealth;
 	}
 

@@ -146,6 +146,9 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool emit = true;
+		// One-shot bursts asked with Emit().
+		public int emitted;
+		public void Emit() { emitted++; }
 	}
 
 	public class ParticleAnimator : Component

@@ -1,5 +1,5 @@
 // A stand-in for Unity's engine (UnityEngine): immediate-mode GUI that records what each frame drew
-// for the host, and answers a click the host posts on a button's text.
+// for the host, and answers a click the host posts on a button's text or a tap on a screen point.
 using System;
 using System.Linq;
 
@@ -58,10 +58,13 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			Record("Button", position, text);
-			if (!enabled || Host.click != text)
+			Rect r = Record("Button", position, text).Rect;
+			Vector2 t = Host.tap ?? new Vector2(-1f, -1f);
+			bool tapped = t.x >= r.x && t.x < r.x + r.width && t.y >= r.y && t.y < r.y + r.height;
+			if (!enabled || (Host.click != text && !tapped))
 				return false;
 			Host.click = null;
+			Host.tap = null;
 			return true;
 		}
 		public static bool Button(Rect position, string text) { return Button(position, text, skin == null ? null : skin.button); }

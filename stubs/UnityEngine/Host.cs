@@ -14,6 +14,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<float, Object>> delayedDestroys = new List<KeyValuePair<float, Object>>();
 		internal static string pendingLevel;
 		internal static string click;
+		internal static Vector2? tap;
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static List<MonoBehaviour> pendingAwake;
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -34,6 +35,7 @@ namespace UnityEngine
 			scenes.Clear();
 			pendingLevel = null;
 			click = null;
+			tap = null;
 			pendingAwake = null;
 			fixedTimeLeft = 0f;
 			Logged.Clear();
@@ -69,6 +71,8 @@ namespace UnityEngine
 		public static void PressKey(string name) { Input.keysDown.Add(name); }
 		/// <summary>An enabled Button with this text returns true once in the next frame's OnGUI.</summary>
 		public static void Click(string text) { click = text; }
+		/// <summary>A tap at this point (GUI coordinates, origin top-left) presses the enabled Button whose rectangle holds it in the next frame's OnGUI.</summary>
+		public static void ClickAt(float x, float y) { tap = new Vector2(x, y); }
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
@@ -159,6 +163,7 @@ namespace UnityEngine
 			GUI.enabled = true;
 			Each("OnGUI");
 			click = null;
+			tap = null;
 			foreach (KeyValuePair<float, Object> d in delayedDestroys.ToArray())
 				if (Time.time >= d.Key)
 				{

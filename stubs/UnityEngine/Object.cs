@@ -222,9 +222,21 @@ namespace UnityEngine
 	{
 		internal List<Transform> children = new List<Transform>();
 		Transform parentTransform;
-		public Vector3 position;
+		Vector3 worldPosition;
 		public Quaternion rotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
+
+		// Moving an object moves its children by the same offset, as the engine's hierarchy does.
+		public Vector3 position
+		{
+			get { return worldPosition; }
+			set
+			{
+				foreach (Transform c in children)
+					c.position += value - worldPosition;
+				worldPosition = value;
+			}
+		}
 
 		public Transform parent
 		{
