@@ -59,8 +59,8 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Rect r = Record("Button", position, text).Rect;
-			Vector2 t = Host.tap ?? new Vector2(-1f, -1f);
-			bool tapped = t.x >= r.x && t.x < r.x + r.width && t.y >= r.y && t.y < r.y + r.height;
+			Vector2? t = Host.tap;
+			bool tapped = t.HasValue && t.Value.x >= r.x && t.Value.x < r.x + r.width && t.Value.y >= r.y && t.Value.y < r.y + r.height;
 			if (!enabled || (Host.click != text && !tapped))
 				return false;
 			Host.click = null;
