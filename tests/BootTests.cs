@@ -143,7 +143,7 @@ public class BootTests
 		Host.Click("Open OpenFeint Dashboard");
 		Host.Frame(0.02f);
 		Assert.Equal("OpenFeint Initialized", Host.Drawn[0].Text);
-		Assert.Equal(new[] { false, true, false, false }, Host.Drawn.Select(r => r.Enabled));
+		Assert.Equal(new[] { false, true, false, true }, Host.Drawn.Select(r => r.Enabled));
 		Assert.Contains("OpenFeint: OpenDashboard", Host.Logged);
 	}
 

@@ -91,6 +91,10 @@ public class LevelObjectTests
 		Assert.True(sign.renderer.enabled);
 		Host.Frames(105, 0.02f);
 		Assert.False(sign.renderer.enabled);
+		first.SendMessage("OnTriggerEnter", Fresh.Player.collider);
+		Assert.Same(first.GetComponent(typeof(Respawn)), Respawn.currentRespawn);
+		Assert.False(check.particleEmitter.emit);
+		Assert.True(sign.renderer.enabled);
 	}
 
 	[Fact]

@@ -278,7 +278,7 @@ public class ResultsTests
 			float x = step < 100 ? 3f : step < 250 ? -6.75f : 6.75f;
 			Assert.Equal(x, Physics.gravity.x, 2);
 			Assert.Equal(step < 100 ? -3f : step < 250 ? 3f : -3f, Physics.gravity.z, 2);
-			Assert.Equal(step >= 250 && step < 500, push.x != 0 && push.z != 0);
+			Assert.Equal(step == 2 || step >= 250 && step < 500, push.x != 0 && push.z != 0);
 		}
 		Assert.Equal(0, RigidController.isDrunk);
 	}

@@ -113,7 +113,10 @@ public class Pickup : MonoBehaviour
             Destroy(gameObject, sound.length); // is subject to the soundlenght
         }
         else
+        {
+            Destroy(guiobj);
             Destroy(gameObject);
+        }
     }
     void OnDisable()
     {

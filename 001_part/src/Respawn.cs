@@ -24,12 +24,12 @@ public class Respawn : MonoBehaviour
 
     public virtual void Awake()
     {
-        // The initial spawn point needs no "spawnCheckVisual" child or GUI object, since neither
-        // is looked up for it.
+        // The initial spawn point needs no "spawnCheckVisual" child, since it is not looked up
+        // for it; every spawn point shows the GUI object when the player passes it.
+        guiObj = GameObject.Find("GUIFcheckpoint");
         if (this != initialRespawn) //if it is a real respawn
         {
             visualMesh = transform.Find("spawnCheckVisual"); //this is to make the triangle blink
-            guiObj = GameObject.Find("GUIFcheckpoint");
 
             Vector2 tiling = new Vector2(1, 1); //the tile setting for LERP texture      
 

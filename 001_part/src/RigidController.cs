@@ -1795,7 +1795,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		if (isDrunk > 0)
 		{
 			isDrunk++;
-			if (isDrunk == 1)
+			if (isDrunk == 2)
 			{
 				rigidbody.AddForce(UnityEngine.Random.value * 500f, 0f, UnityEngine.Random.value * 500f);
 			}

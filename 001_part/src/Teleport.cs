@@ -70,9 +70,9 @@ int spawnDelay = 100;
 				MainCam.transform.position = destPos + Vector3.up*3.5f;
 				// Going back to 100 also puts the pad back to its idle spin speed.
 				spawnDelay = 100;
+				rplayer.isKinematic = false;
+				oplayer.rigidbody.useGravity = true;
 			}
-			rplayer.isKinematic = false;
-			oplayer.rigidbody.useGravity = true;
 		}
 	}
 

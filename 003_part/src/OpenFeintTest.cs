@@ -75,6 +75,7 @@ public class OpenFeintTest : MonoBehaviour {
         }
         
         // Button to unlock a test achievement
+        GUI.enabled = openFeint.isUserLoggedIn();
         if(GUI.Button(new Rect(10,310,300,80),
             "Submit achievement ("+testAchievementID+") to OpenFeint"))
         {
