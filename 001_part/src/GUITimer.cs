@@ -114,7 +114,7 @@ public class GUITimer : MonoBehaviour
 			minutes = (int)(playTime / 60);
 			seconds = (int)(playTime % 60);
 			fraction = (int)((playTime * 100) % 100);
-			string zero;
+			string minutes_;
 			string seconds_;
 			string fraction_;
 			
@@ -130,12 +130,12 @@ public class GUITimer : MonoBehaviour
 			// The minus sign is added to the minutes text only, since seconds and fraction are
 			// already shown as absolute values.
 			if((seconds<0)||(fraction<0)||(minutes<0))
-				zero = "-"+Mathf.Abs(minutes).ToString();
+				minutes_ = "-"+Mathf.Abs(minutes).ToString();
 			else
-				zero = minutes.ToString();
+				minutes_ = minutes.ToString();
 			// The format is minutes, a single quote, two-digit seconds, a double quote, a dot and
 			// hundredths, for example 1'15''.43.
-			guiText.text = zero + "'" + seconds_ + "''." + fraction_;
+			guiText.text = minutes_ + "'" + seconds_ + "''." + fraction_;
 		}
 		if(fadeIn)
 			FadeIn();

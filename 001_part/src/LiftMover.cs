@@ -34,9 +34,9 @@ public class LiftMover : MonoBehaviour
 			if(transform.position.y < ylimitmax) {
 				// Motion is 0.5 units per second, so it may overshoot a limit by one frame's step.
 				float py = transform.position.y + (speedstep * Time.deltaTime);
-				Vector3 jk1 = transform.position;
-				jk1.y = py;
-				transform.position = jk1;
+				Vector3 position = transform.position;
+				position.y = py;
+				transform.position = position;
 			}
 			else {
 				// At a limit the loop sound pauses, the clang plays once on the next frame, and
@@ -58,9 +58,9 @@ public class LiftMover : MonoBehaviour
 		if(ldirection == 1) {
 			if(transform.position.y > ylimitmin) {
 				float py = transform.position.y - (speedstep * Time.deltaTime);
-				Vector3 jk1 = transform.position;
-				jk1.y = py;
-				transform.position = jk1;
+				Vector3 position = transform.position;
+				position.y = py;
+				transform.position = position;
 			}
 			else {
 				if(stopTimer == 0) {

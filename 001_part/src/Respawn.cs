@@ -31,9 +31,9 @@ public class Respawn : MonoBehaviour
         {
             visualMesh = transform.Find("spawnCheckVisual"); //this is to make the triangle blink
 
-            Vector2 tiling = new Vector2(1, 1); //the tile setting for LERP texture      
+            Vector2 offset = new Vector2(1, 1); //the texture offset, which SetActive moves
 
-            visualMesh.renderer.material.SetTextureOffset("_MainTex", tiling);
+            visualMesh.renderer.material.SetTextureOffset("_MainTex", offset);
         }
     }
     
@@ -72,8 +72,8 @@ public class Respawn : MonoBehaviour
             var allObjects = FindObjectsOfType(typeof(DangerTrigger));
             for (int i=0; i<allObjects.Length; i++)        
             {          
-                var allObjectScripts = (DangerTrigger) allObjects[i];
-                allObjectScripts.elapsedTime = 500; //to make the trigger "blink" again
+                var dangerTrigger = (DangerTrigger) allObjects[i];
+                dangerTrigger.elapsedTime = 500; //to make the trigger "blink" again
             }
         }
     }
@@ -84,11 +84,11 @@ public class Respawn : MonoBehaviour
         {
             emitterActive.emit = true; //ctivate the particle emitter
             audio.Play(); //and the audio source
-            Vector2 tiling = new Vector2(1, 0.5f);
+            Vector2 offset = new Vector2(1, 0.5f);
                    
             // The offset drops from y 1, set in Awake, to 0.5, moving the texture by half its
             // height.
-            visualMesh.renderer.material.SetTextureOffset("_MainTex", tiling);
+            visualMesh.renderer.material.SetTextureOffset("_MainTex", offset);
         }
     } //to set Respawn point active
 

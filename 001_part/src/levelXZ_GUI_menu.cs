@@ -127,9 +127,9 @@ private Vector3 lowPassValue = Vector3.zero;
 			zz = Mathf.Clamp (accRawVector.x, -0.225F, 0.225F);
 			xx = -Mathf.Clamp (accRawVector.y, -0.225F, 0.225F);
 			float px = xx * GameController.Sensib * 10;
-			Vector3 jk1 = Physics.gravity;
-			jk1.x = px;
-			Physics.gravity = jk1;
+			Vector3 gravity = Physics.gravity;
+			gravity.x = px;
+			Physics.gravity = gravity;
 		}
 		else {
 			// Mouse input is not clamped and not multiplied by 10, and its gravity is set before
@@ -137,9 +137,9 @@ private Vector3 lowPassValue = Vector3.zero;
 			xx = -Input.GetAxis ("Mouse X");
 			zz = -Input.GetAxis ("Mouse Y");
 			float px = xx * GameController.Sensib;
-			Vector3 jk1 = Physics.gravity;
-			jk1.x = px;
-			Physics.gravity = jk1;
+			Vector3 gravity = Physics.gravity;
+			gravity.x = px;
+			Physics.gravity = gravity;
 		}
 		// The lerp factor is smooth * deltaTime; at 60 fps and smooth 6 the marker covers a tenth
 		// of the gap per frame.
