@@ -81,7 +81,7 @@ public class LiftMover : MonoBehaviour
 
 	public virtual void OnCollisionStay (Collision col)
 	{
-		if((UnityEngine.Object)col.gameObject == (UnityEngine.Object)oplayer)
+		if(col.gameObject == oplayer)
 		{
 			// While the player rests on the lift its spin is capped and damped and the camera
 			// height is raised.
@@ -97,7 +97,7 @@ public class LiftMover : MonoBehaviour
 
 	public virtual void OnCollisionExit (Collision col)
 	{
-		if((UnityEngine.Object)col.gameObject == (UnityEngine.Object)oplayer)
+		if(col.gameObject == oplayer)
 		{
 			gameObject.layer = 10;
 			rplayer.maxAngularVelocity = 17.0F;

@@ -383,8 +383,8 @@ public class RigidController : UnityEngine.MonoBehaviour
 			UnityEngine.Screen.lockCursor = true;
 			UnityEngine.Screen.showCursor = false;
 		}
-		thirdPersonS = (ThirdPersonStatus)(object)UnityEngine.Object.FindObjectOfType(typeof(ThirdPersonStatus));
-		if (!(UnityEngine.Object)thirdPersonS)
+		thirdPersonS = (ThirdPersonStatus)UnityEngine.Object.FindObjectOfType(typeof(ThirdPersonStatus));
+		if (!thirdPersonS)
 		{
 			UnityEngine.Debug.Log("No link to Level Status");
 		}
@@ -400,8 +400,8 @@ public class RigidController : UnityEngine.MonoBehaviour
 	{
 		forceFeedback = GameController.forceFeedbackEnabled;
 		UnityEngine.PlayerPrefs.SetInt("mbGameSession", 1);
-		o_script = (GameController)(object)UnityEngine.Object.FindObjectOfType(typeof(GameController));
-		if (!(UnityEngine.Object)o_script)
+		o_script = (GameController)UnityEngine.Object.FindObjectOfType(typeof(GameController));
+		if (!o_script)
 		{
 			UnityEngine.Debug.Log("No link to Game Status");
 		}
@@ -446,7 +446,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Destroy(playerblue);
 			playermetal = null;
 			playerblue = null;
-			UnityEngine.SphereCollider sphereCollider = (UnityEngine.SphereCollider)(object)GetComponent(typeof(UnityEngine.SphereCollider));
+			UnityEngine.SphereCollider sphereCollider = (UnityEngine.SphereCollider)GetComponent(typeof(UnityEngine.SphereCollider));
 			switch (GameController.PhysMat)
 			{
 			case 1:
@@ -489,14 +489,14 @@ public class RigidController : UnityEngine.MonoBehaviour
 		}
 		if (GameController.PhysMat == 4)
 		{
-			playermetal.transform.renderer.material = (UnityEngine.Material)(object)UnityEngine.Resources.Load("balls/Materials/ball_metal_red");
-			playerblue.transform.renderer.material = (UnityEngine.Material)(object)UnityEngine.Resources.Load("balls/Materials/ball_color_red");
+			playermetal.transform.renderer.material = (UnityEngine.Material)UnityEngine.Resources.Load("balls/Materials/ball_metal_red");
+			playerblue.transform.renderer.material = (UnityEngine.Material)UnityEngine.Resources.Load("balls/Materials/ball_color_red");
 		}
 		rigidbody.inertiaTensorRotation = UnityEngine.Quaternion.identity;
 		rigidbody.maxAngularVelocity = maxSpeed;
 		rigidbody.drag = 0.05f;
 		rigidbody.angularDrag = 0.5f;
-		multiplierForce = GameController.Sensib * 1f;
+		multiplierForce = GameController.Sensib;
 		BallMass = GameController.BallMass;
 		smooth = GameController.Smoothing;
 		// Names for the physics materials, indexed by PhysMat. Entries 0 and 4 share the marble
@@ -573,27 +573,27 @@ public class RigidController : UnityEngine.MonoBehaviour
 		GUIBolla = UnityEngine.GameObject.Find("GUIbolla");
 		HUDbottom = UnityEngine.GameObject.Find("GUIHUDbottom");
 		timerobj = UnityEngine.GameObject.Find("GUItime");
-		timescript = (GUITimer)(object)timerobj.GetComponent(typeof(GUITimer));
+		timescript = (GUITimer)timerobj.GetComponent(typeof(GUITimer));
 		mphobj = UnityEngine.GameObject.Find("GUImph");
-		mphscript = (GUImph)(object)mphobj.GetComponent(typeof(GUImph));
+		mphscript = (GUImph)mphobj.GetComponent(typeof(GUImph));
 		GUISpeedGauge = UnityEngine.GameObject.Find("GUImphg");
 		GUISpeedGauge.guiTexture.enabled = false;
 		GUIFlashButton = UnityEngine.GameObject.Find("GUIflashbut");
 		GUIFlashButton.guiTexture.enabled = false;
 		hudobj = UnityEngine.GameObject.Find("GUIHUD");
-		hudscript = (GUIHUD)(object)hudobj.GetComponent(typeof(GUIHUD));
+		hudscript = (GUIHUD)hudobj.GetComponent(typeof(GUIHUD));
 		zParticleEmitter = UnityEngine.GameObject.Find("zZz_pe").particleEmitter;
 		sciaEmitter = UnityEngine.GameObject.Find("Pivot_scia");
-		TR = (UnityEngine.TrailRenderer)(object)sciaEmitter.GetComponent(typeof(UnityEngine.TrailRenderer));
+		TR = (UnityEngine.TrailRenderer)sciaEmitter.GetComponent(typeof(UnityEngine.TrailRenderer));
 		trailmat = TR.material;
 		trailmat2 = (UnityEngine.Material)UnityEngine.Resources.Load("trailboost");
 		Puff_Particles = UnityEngine.GameObject.Find("Puff_Particles");
 		blobShadow = UnityEngine.GameObject.Find("BlobShadow");
 		MainCam = UnityEngine.GameObject.Find("Main Camera");
-		CameraMono = (SpecialFollow)(object)MainCam.GetComponent(typeof(SpecialFollow));
+		CameraMono = (SpecialFollow)MainCam.GetComponent(typeof(SpecialFollow));
 		// The intro length in physics steps. Example: a 30 s clip gives 1500. FixedUpdate counts
 		// this down, and the Ready/Go cues fire at 150 and 50.
-		animtimer = (int)((float)constantFixedTime * MainCam.animation.clip.length);
+		animtimer = (int)(constantFixedTime * MainCam.animation.clip.length);
 		hudobj.audio.volume = GameController.SoundLevel;
 		audio.volume = GameController.SoundLevel;
 		GUIReady.audio.volume = GameController.SoundLevel;
@@ -663,7 +663,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 				{
 					SpaceSkybox = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("bSkybox_ipad"));
 				}
-				FollowTransform followTransform = (FollowTransform)(object)SpaceSkybox.GetComponent(typeof(FollowTransform));
+				FollowTransform followTransform = (FollowTransform)SpaceSkybox.GetComponent(typeof(FollowTransform));
 				followTransform.targetTransform = MainCam.transform;
 			}
 		}
@@ -820,7 +820,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 			ipadbutoff = -12;
 			ipadbutxoff = 26;
 			gen4Off = 10;
-			windowRectTutorial = new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 3, UnityEngine.Screen.width / 2, (float)UnityEngine.Screen.height * 0.75f);
+			windowRectTutorial = new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 3, UnityEngine.Screen.width / 2, UnityEngine.Screen.height * 0.75f);
 		}
 		else
 		{
@@ -877,7 +877,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 					float fallHeight = inAirOldY - rigidbody.position.y;
 					if (fallHeight > 5f)
 					{
-						if ((UnityEngine.Object)thirdPersonS.deathCrashSound && (GameController.PhysMat == 0 || GameController.PhysMat == 4))
+						if (thirdPersonS.deathCrashSound && (GameController.PhysMat == 0 || GameController.PhysMat == 4))
 						{
 							PlayAudioClip(thirdPersonS.deathCrashSound, position, 1f);
 						}
@@ -900,7 +900,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 					{
 						UnityEngine.Vector3 birdPosition = position;
 						UnityEngine.Quaternion birdRotation = contactRotation;
-						if ((UnityEngine.Object)thirdPersonS.drunkSound)
+						if (thirdPersonS.drunkSound)
 						{
 							PlayAudioClip(thirdPersonS.drunkSound, birdPosition, 1f);
 						}
@@ -941,9 +941,9 @@ public class RigidController : UnityEngine.MonoBehaviour
 						UnityEngine.GameObject puff = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Puff_Particles, puffPosition, contactRotation);
 						puff.active = true;
 						puff.renderer.enabled = true;
-						UnityEngine.ParticleAnimator particleAnimator = (UnityEngine.ParticleAnimator)(object)puff.particleEmitter.GetComponent(typeof(UnityEngine.ParticleAnimator));
+						UnityEngine.ParticleAnimator particleAnimator = (UnityEngine.ParticleAnimator)puff.particleEmitter.GetComponent(typeof(UnityEngine.ParticleAnimator));
 						particleAnimator.autodestruct = true;
-						if ((UnityEngine.Object)thirdPersonS.struckSound)
+						if (thirdPersonS.struckSound)
 						{
 							zParticleEmitter.audio.PlayOneShot(thirdPersonS.struckSound);
 						}
@@ -981,7 +981,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		useGUILayout = false;
 		if (GameController.oniPad || GameController.fourthGen)
 		{
-			if ((UnityEngine.Object)hudscript.iPadgSkin)
+			if (hudscript.iPadgSkin)
 			{
 				UnityEngine.GUI.skin = hudscript.iPadgSkin;
 			}
@@ -990,7 +990,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 				UnityEngine.Debug.Log("StartMenuGUI : GUI Skin object missing!");
 			}
 		}
-		else if ((UnityEngine.Object)hudscript.gSkin)
+		else if (hudscript.gSkin)
 		{
 			UnityEngine.GUI.skin = hudscript.gSkin;
 		}
@@ -1006,20 +1006,20 @@ public class RigidController : UnityEngine.MonoBehaviour
 			{
 				if (GameController.oniPad || GameController.fourthGen)
 				{
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(60 * GameController.multipw) + (float)ipadbutoff * 1.75f, (float)(274 * GameController.multiph + ipadbutoff / 5), (float)(50 * GameController.multiph), (float)(29 * GameController.multiph)), OFchallengeimage);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(60 * GameController.multipw + ipadbutoff * 1.75f, 274 * GameController.multiph + ipadbutoff / 5, 50 * GameController.multiph, 29 * GameController.multiph), OFchallengeimage);
 				}
 				else
 				{
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(75 * GameController.multipw) + (float)ipadbutoff * 1.75f, (float)(284 * GameController.multiph + ipadbutoff / 5), (float)(50 * GameController.multiph), (float)(29 * GameController.multiph)), OFchallengeimage);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(75 * GameController.multipw + ipadbutoff * 1.75f, 284 * GameController.multiph + ipadbutoff / 5, 50 * GameController.multiph, 29 * GameController.multiph), OFchallengeimage);
 				}
 			}
 			else if (GameController.oniPad || GameController.fourthGen)
 			{
-				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(105 * GameController.multipw) + (float)ipadbutoff * 1.5f, (float)((297 + ipadbutoff / 4 - gen4Off / 2) * GameController.multiph), 50f, 29f), OFchallengeimage);
+				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(105 * GameController.multipw + ipadbutoff * 1.5f, (297 + ipadbutoff / 4 - gen4Off / 2) * GameController.multiph, 50f, 29f), OFchallengeimage);
 			}
 			else
 			{
-				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(65 * GameController.multipw) + (float)ipadbutoff * 1.5f, (float)(275 * GameController.multiph), 50f, 29f), OFchallengeimage);
+				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(65 * GameController.multipw + ipadbutoff * 1.5f, 275 * GameController.multiph, 50f, 29f), OFchallengeimage);
 			}
 		}
 		// An incoming challenge replaces the current track. It reads world, level and sender from
@@ -1065,11 +1065,11 @@ public class RigidController : UnityEngine.MonoBehaviour
 				UnityEngine.Rect nameWindowRect = default(UnityEngine.Rect);
 				if (GameController.oniPad)
 				{
-					nameWindowRect = new UnityEngine.Rect((float)(60 * GameController.multipw), (float)(267 * GameController.multiph), (float)(360 * GameController.multipw), (float)(50 * GameController.multiph));
+					nameWindowRect = new UnityEngine.Rect(60 * GameController.multipw, 267 * GameController.multiph, 360 * GameController.multipw, 50 * GameController.multiph);
 				}
 				else if (GameController.fourthGen)
 				{
-					nameWindowRect = new UnityEngine.Rect((float)(60 * GameController.multipw), (float)(267 * GameController.multiph), (float)(360 * GameController.multipw), 90f);
+					nameWindowRect = new UnityEngine.Rect(60 * GameController.multipw, 267 * GameController.multiph, 360 * GameController.multipw, 90f);
 				}
 				else
 				{
@@ -1097,7 +1097,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		}
 		if (ispaused && !ispausedtutorial)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(319 * GameController.multipw), (float)(260 * GameController.multiph) + (float)ipadbutoff, (float)(32 * GameController.multipw), (float)(32 * GameController.multipw)), string.Empty, "OFach"))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(319 * GameController.multipw, 260 * GameController.multiph + ipadbutoff, 32 * GameController.multipw, 32 * GameController.multipw), string.Empty, "OFach"))
 			{
 				GameController.openFeint.LaunchDashboardWithLeaderboardID(codestring);
 			}
@@ -1116,11 +1116,11 @@ public class RigidController : UnityEngine.MonoBehaviour
 			}
 			if (GameController.oniPad)
 			{
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(125 * GameController.multipw), (float)(296 * GameController.multiph) + (float)ipadbutoff + (float)(gen4Off / 4), (float)(217 * GameController.multipw), (float)(53 * GameController.multiph)), targetText);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(125 * GameController.multipw, 296 * GameController.multiph + ipadbutoff + gen4Off / 4, 217 * GameController.multipw, 53 * GameController.multiph), targetText);
 			}
 			else if (GameController.fourthGen)
 			{
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(125 * GameController.multipw), (float)(296 * GameController.multiph) + (float)ipadbutoff + (float)gen4Off, (float)(217 * GameController.multipw), (float)(53 * GameController.multiph)), targetText);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(125 * GameController.multipw, 296 * GameController.multiph + ipadbutoff + gen4Off, 217 * GameController.multipw, 53 * GameController.multiph), targetText);
 			}
 			else
 			{
@@ -1128,7 +1128,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 			}
 			if (GameController.oniPad || GameController.fourthGen)
 			{
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(125 * GameController.multipw), (float)(257 * GameController.multiph) + (float)ipadbutoff, (float)(217 * GameController.multipw), (float)(53 * GameController.multiph)), GameController.WorldStrings[GameController.ActualWorld] + " - level " + GameController.ActualLevel + ": ''" + trackname_gui + "''", "WhiteText");
+				UnityEngine.GUI.Label(new UnityEngine.Rect(125 * GameController.multipw, 257 * GameController.multiph + ipadbutoff, 217 * GameController.multipw, 53 * GameController.multiph), GameController.WorldStrings[GameController.ActualWorld] + " - level " + GameController.ActualLevel + ": ''" + trackname_gui + "''", "WhiteText");
 			}
 			else
 			{
@@ -1136,12 +1136,12 @@ public class RigidController : UnityEngine.MonoBehaviour
 			}
 			// Resetting timeScale and fixedDeltaTime must come before LoadLevel, because both are
 			// global and the paused values of 0 would carry into the next scene.
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(129 * GameController.multipw), (float)(65 * GameController.multiph) + (float)ipadbutoff, (float)(217 * GameController.multipw), (float)(58 * GameController.multiph)), "RESTART", hudscript.redStyle))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(129 * GameController.multipw, 65 * GameController.multiph + ipadbutoff, 217 * GameController.multipw, 58 * GameController.multiph), "RESTART", hudscript.redStyle))
 			{
 				ispaused = false;
 				System.GC.Collect();
 				UnityEngine.Time.timeScale = 1f;
-				UnityEngine.Time.fixedDeltaTime = 1f / (float)constantFixedTime * UnityEngine.Time.timeScale;
+				UnityEngine.Time.fixedDeltaTime = 1f / constantFixedTime * UnityEngine.Time.timeScale;
 				GUIGamemenu.guiTexture.enabled = false;
 				GUILoading.guiTexture.enabled = true;
 				SpecialFollow.altezza = 2f;
@@ -1165,7 +1165,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.Application.LoadLevel("DummyScene");
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(129 * GameController.multipw), (float)(124 * GameController.multiph) + (float)ipadbutoff, (float)(217 * GameController.multipw), (float)(58 * GameController.multiph)), "RESUME", hudscript.redStyle))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(129 * GameController.multipw, 124 * GameController.multiph + ipadbutoff, 217 * GameController.multipw, 58 * GameController.multiph), "RESUME", hudscript.redStyle))
 			{
 				ispaused = false;
 				System.GC.Collect();
@@ -1174,7 +1174,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 					GameController.adManager.ShowAd();
 				}
 				UnityEngine.Time.timeScale = 1f;
-				UnityEngine.Time.fixedDeltaTime = 1f / (float)constantFixedTime * UnityEngine.Time.timeScale;
+				UnityEngine.Time.fixedDeltaTime = 1f / constantFixedTime * UnityEngine.Time.timeScale;
 				GUIGamemenu.guiTexture.enabled = false;
 				SpecialFollow.altezza = 2f;
 				inAirOldY = transform.position.y;
@@ -1193,11 +1193,11 @@ public class RigidController : UnityEngine.MonoBehaviour
 				}
 			}
 			// isLoading stops a second tap from starting another load.
-			if (!isLoading && UnityEngine.GUI.Button(new UnityEngine.Rect((float)(129 * GameController.multipw), (float)(183 * GameController.multiph) + (float)ipadbutoff, (float)(217 * GameController.multipw), (float)(58 * GameController.multiph)), "MAIN MENU", hudscript.redStyle))
+			if (!isLoading && UnityEngine.GUI.Button(new UnityEngine.Rect(129 * GameController.multipw, 183 * GameController.multiph + ipadbutoff, 217 * GameController.multipw, 58 * GameController.multiph), "MAIN MENU", hudscript.redStyle))
 			{
 				ispaused = false;
 				UnityEngine.Time.timeScale = 1f;
-				UnityEngine.Time.fixedDeltaTime = 1f / (float)constantFixedTime * UnityEngine.Time.timeScale;
+				UnityEngine.Time.fixedDeltaTime = 1f / constantFixedTime * UnityEngine.Time.timeScale;
 				System.GC.Collect();
 				SpecialFollow.altezza = 2f;
 				isLoading = true;
@@ -1211,7 +1211,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		{
 			// Results buttons appear only after 180 steps of the end sequence, once the fade-in is
 			// done.
-			if (playerstate == waitingForLoad && levelEndCounter > (float)constantFixedTime * 3.6f)
+			if (playerstate == waitingForLoad && levelEndCounter > constantFixedTime * 3.6f)
 			{
 				if (GameController.ActualLevel == 1 && GameController.ActualWorld == 5)
 				{
@@ -1240,11 +1240,11 @@ public class RigidController : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(412 * GameController.multipw) - (float)ipadbutoff, (float)(32 * GameController.multiph) + (float)ipadbutoff, (float)(36 * GameController.multipw), (float)(36 * GameController.multipw)), string.Empty, "OFach"))
+					if (UnityEngine.GUI.Button(new UnityEngine.Rect(412 * GameController.multipw - ipadbutoff, 32 * GameController.multiph + ipadbutoff, 36 * GameController.multipw, 36 * GameController.multipw), string.Empty, "OFach"))
 					{
 						GameController.openFeint.LaunchDashboardWithLeaderboardID(codestring);
 					}
-					if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(24 * GameController.multipw), (float)(20 * GameController.multiph) + (float)ipadbutoff, (float)(48 * GameController.multipw), (float)(48 * GameController.multipw)), string.Empty, hudscript.greenOFStyle))
+					if (UnityEngine.GUI.Button(new UnityEngine.Rect(24 * GameController.multipw, 20 * GameController.multiph + ipadbutoff, 48 * GameController.multipw, 48 * GameController.multipw), string.Empty, hudscript.greenOFStyle))
 					{
 						GameController.openFeint.LaunchDashboard();
 					}
@@ -1255,15 +1255,15 @@ public class RigidController : UnityEngine.MonoBehaviour
 						int seconds = (targetScore - minutes * 10000) / 100;
 						int hundredths = targetScore - minutes * 10000 - seconds * 100;
 						string text = minutes + "'" + seconds + "''." + hundredths;
-						UnityEngine.GUI.Label(new UnityEngine.Rect(240f, (float)(220 - gen4Off * 5), 320f, 30f), "Target time was: " + text);
+						UnityEngine.GUI.Label(new UnityEngine.Rect(240f, 220 - gen4Off * 5, 320f, 30f), "Target time was: " + text);
 					}
-					if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(42 * GameController.multipw) + (float)ipadbutxoff, (float)(200 * GameController.multiph - (ipadbutoff - gen4Off / 2)), 110f * (float)GameController.multipw, (float)(58 * GameController.multiph)), "MAIN MENU"))
+					if (UnityEngine.GUI.Button(new UnityEngine.Rect(42 * GameController.multipw + ipadbutxoff, 200 * GameController.multiph - (ipadbutoff - gen4Off / 2), 110f * GameController.multipw, 58 * GameController.multiph), "MAIN MENU"))
 					{
 						GUILoading.guiTexture.enabled = true;
 						SpecialFollow.altezza = 2f;
 						UnityEngine.Application.LoadLevel("logoscreen");
 					}
-					if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(182 * GameController.multipw), (float)(200 * GameController.multiph - (ipadbutoff - gen4Off / 2)), (float)(110 * GameController.multipw), (float)(58 * GameController.multiph)), "RESTART"))
+					if (UnityEngine.GUI.Button(new UnityEngine.Rect(182 * GameController.multipw, 200 * GameController.multiph - (ipadbutoff - gen4Off / 2), 110 * GameController.multipw, 58 * GameController.multiph), "RESTART"))
 					{
 						GUILoading.guiTexture.enabled = true;
 						SpecialFollow.altezza = 2f;
@@ -1273,7 +1273,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 						}
 						UnityEngine.Application.LoadLevel("DummyScene");
 					}
-					if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(322 * GameController.multipw) - (float)ipadbutxoff, (float)(200 * GameController.multiph - (ipadbutoff - gen4Off / 2)), (float)(110 * GameController.multipw), (float)(58 * GameController.multiph)), "NEXT TRACK") && !isLoading)
+					if (UnityEngine.GUI.Button(new UnityEngine.Rect(322 * GameController.multipw - ipadbutxoff, 200 * GameController.multiph - (ipadbutoff - gen4Off / 2), 110 * GameController.multipw, 58 * GameController.multiph), "NEXT TRACK") && !isLoading)
 					{
 						SpecialFollow.altezza = 2f;
 						isLoading = true;
@@ -1341,7 +1341,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 					UnityEngine.Time.timeScale = 1f;
 					GUIGamemenu.guiTexture.enabled = false;
 					GUIFps.guiText.enabled = true;
-					UnityEngine.Time.fixedDeltaTime = 1f / (float)constantFixedTime * UnityEngine.Time.timeScale;
+					UnityEngine.Time.fixedDeltaTime = 1f / constantFixedTime * UnityEngine.Time.timeScale;
 				}
 			}
 			if (!(smooth <= 0f) && lastZ != UnityEngine.Mathf.Infinity)
@@ -1510,7 +1510,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 							jump = true;
 						}
 					}
-					else if ((UnityEngine.Object)audio.clip != (UnityEngine.Object)thirdPersonS.mainSound)
+					else if (audio.clip != thirdPersonS.mainSound)
 					{
 						TR.material = trailmat;
 						TR.time = 0.35f;
@@ -1526,7 +1526,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 			{
 				// The button brightens with fuel. Example: 100 gives 0.85, 17 gives 0.85-83/166 =
 				// 0.35.
-				GUIFlashButton.guiTexture.color = new UnityEngine.Color(0.85f - (float)(100 - GameController.HydrogenLeft) / 166f, 0.85f - (float)(100 - GameController.HydrogenLeft) / 166f, 0.85f - (float)(100 - GameController.HydrogenLeft) / 166f, 0.5f);
+				GUIFlashButton.guiTexture.color = new UnityEngine.Color(0.85f - (100 - GameController.HydrogenLeft) / 166f, 0.85f - (100 - GameController.HydrogenLeft) / 166f, 0.85f - (100 - GameController.HydrogenLeft) / 166f, 0.5f);
 			}
 			else
 			{
@@ -1584,7 +1584,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 					skipfadew = 1;
 				}
 			}
-			SKIPINFO.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, (float)skipfadec * 1f / 100f);
+			SKIPINFO.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, skipfadec / 100f);
 			if (animtimer == 3 * constantFixedTime)
 			{
 				SKIPINFO.guiTexture.enabled = false;
@@ -1673,7 +1673,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 			blobShadow.active = true;
 			rigidbody.useGravity = true;
 			grounded = false;
-			SingleRing singleRing = (SingleRing)(object)aspawn.GetComponent(typeof(SingleRing));
+			SingleRing singleRing = (SingleRing)aspawn.GetComponent(typeof(SingleRing));
 			singleRing.SpawnRing();
 		}
 		// End sequence timing, in steps: the HUD fades over steps 2–10, the ball brakes and slows
@@ -1684,9 +1684,9 @@ public class RigidController : UnityEngine.MonoBehaviour
 			levelEndCounter++;
 			if (levelEndCounter > 1 && levelEndCounter < constantFixedTime / 5 + 1)
 			{
-				hudobj.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.5f - (float)levelEndCounter * 0.5f / 10f);
-				GUISpeedGauge.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.5f - (float)levelEndCounter * 0.5f / 10f);
-				GUIFlashButton.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.5f - (float)levelEndCounter * 0.5f / 10f);
+				hudobj.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.5f - levelEndCounter * 0.5f / 10f);
+				GUISpeedGauge.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.5f - levelEndCounter * 0.5f / 10f);
+				GUIFlashButton.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.5f - levelEndCounter * 0.5f / 10f);
 			}
 			if (levelEndCounter == constantFixedTime / 5 + 1)
 			{
@@ -1696,7 +1696,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 				GUIFlashButton.guiTexture.enabled = false;
 				mphobj.guiText.enabled = false;
 			}
-			if (levelEndCounter > (float)constantFixedTime / 5f && levelEndCounter < (float)constantFixedTime * 2.2f)
+			if (levelEndCounter > constantFixedTime / 5f && levelEndCounter < constantFixedTime * 2.2f)
 			{
 				if (rigidbody.angularVelocity != UnityEngine.Vector3.zero || rigidbody.velocity != UnityEngine.Vector3.zero)
 				{
@@ -1713,26 +1713,26 @@ public class RigidController : UnityEngine.MonoBehaviour
 						// Slows game time by 0.1% per step during braking. fixedDeltaTime scales
 						// with it so the physics steps per second don't change.
 						UnityEngine.Time.timeScale -= 0.001f;
-						UnityEngine.Time.fixedDeltaTime = 1f / (float)constantFixedTime * UnityEngine.Time.timeScale;
+						UnityEngine.Time.fixedDeltaTime = 1f / constantFixedTime * UnityEngine.Time.timeScale;
 					}
 				}
 			}
 			// Jumps past 150 in one step so the restore runs only once.
-			if (levelEndCounter > (float)constantFixedTime * 2.78f && levelEndCounter < constantFixedTime * 3 + 1)
+			if (levelEndCounter > constantFixedTime * 2.78f && levelEndCounter < constantFixedTime * 3 + 1)
 			{
 				levelEndCounter = constantFixedTime * 3 + 1;
 				UnityEngine.Time.timeScale = 1f;
-				UnityEngine.Time.fixedDeltaTime = 1f / (float)constantFixedTime * UnityEngine.Time.timeScale;
+				UnityEngine.Time.fixedDeltaTime = 1f / constantFixedTime * UnityEngine.Time.timeScale;
 			}
-			if (levelEndCounter > (float)constantFixedTime * 2.2f)
+			if (levelEndCounter > constantFixedTime * 2.2f)
 			{
 				rigidbody.Sleep();
 				GUIEndlevelOK.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, levelEndCounter * 0.5f / 200f);
 				GUIEndlevelBAD.guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, levelEndCounter * 0.5f / 200f);
 			}
-			if (levelEndCounter > (float)constantFixedTime * 3.6f)
+			if (levelEndCounter > constantFixedTime * 3.6f)
 			{
-				ENDTIME.guiText.material.color = new UnityEngine.Color(1f, 1f, 1f, (float)levelEndCounter * 1f / 300f);
+				ENDTIME.guiText.material.color = new UnityEngine.Color(1f, 1f, 1f, levelEndCounter / 300f);
 			}
 			if (levelEndCounter > constantFixedTime * 5)
 			{
@@ -1822,12 +1822,12 @@ public class RigidController : UnityEngine.MonoBehaviour
 				{
 					GameController.vibration.Cancel();
 				}
-				if ((UnityEngine.Object)DrunkB)
+				if (DrunkB)
 				{
 					UnityEngine.Object.Destroy(DrunkB);
 					DrunkB = new UnityEngine.GameObject();
 				}
-				if ((UnityEngine.Object)DrunkB2)
+				if (DrunkB2)
 				{
 					UnityEngine.Object.Destroy(DrunkB2);
 					DrunkB2 = new UnityEngine.GameObject();
@@ -2007,7 +2007,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 			UnityEngine.PlayerPrefs.SetInt("NumSvL", GameController.HydrogenLeft);
 			if (subScore > 0)
 			{
-				if ((UnityEngine.Object)thirdPersonS.levelCompleteSound)
+				if (thirdPersonS.levelCompleteSound)
 				{
 					GUIEndlevelOK.guiTexture.color = new UnityEngine.Color(1f, 1f, 1f, 0f);
 					GUIEndlevelOK.guiTexture.enabled = true;
@@ -2049,7 +2049,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 					GameController.openFeint.UpdateAchievement(worldAchievement, worldProgress, true);
 				}
 			}
-			else if ((UnityEngine.Object)thirdPersonS.levelUncompleteSound)
+			else if (thirdPersonS.levelUncompleteSound)
 			{
 				GUIEndlevelBAD.guiTexture.color = new UnityEngine.Color(1f, 1f, 1f, 0f);
 				GUIEndlevelBAD.guiTexture.enabled = true;
@@ -2067,12 +2067,12 @@ public class RigidController : UnityEngine.MonoBehaviour
 					GameController.openFeint.UnlockAchievement(958452);
 				}
 				isDrunk = 0;
-				if ((UnityEngine.Object)DrunkB)
+				if (DrunkB)
 				{
 					UnityEngine.Object.Destroy(DrunkB);
 					DrunkB = new UnityEngine.GameObject();
 				}
-				if ((UnityEngine.Object)DrunkB2)
+				if (DrunkB2)
 				{
 					UnityEngine.Object.Destroy(DrunkB2);
 					DrunkB2 = new UnityEngine.GameObject();
@@ -2229,7 +2229,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		ispaused = false;
 		ispausedtutorial = false;
 		UnityEngine.Time.timeScale = 1f;
-		UnityEngine.Time.fixedDeltaTime = 1f / (float)constantFixedTime * UnityEngine.Time.timeScale;
+		UnityEngine.Time.fixedDeltaTime = 1f / constantFixedTime * UnityEngine.Time.timeScale;
 	}
 
 	/// <summary>
@@ -2253,7 +2253,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		}
 		if (animtimer >= 27 * constantFixedTime)
 		{
-			UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), GameController.WorldStrings[GameController.ActualWorld] + " - " + trackname_gui);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), GameController.WorldStrings[GameController.ActualWorld] + " - " + trackname_gui);
 		}
 		string rankSuffix = null;
 		if (GameController.ActualWorld < 5)
@@ -2262,11 +2262,11 @@ public class RigidController : UnityEngine.MonoBehaviour
 			{
 				if (animtimer >= 22 * constantFixedTime && animtimer < 27 * constantFixedTime)
 				{
-					UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), UnityEngine.PlayerPrefs.GetString("IncomingChallengeUser") + " challenged you");
+					UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), UnityEngine.PlayerPrefs.GetString("IncomingChallengeUser") + " challenged you");
 				}
 				if (animtimer >= 8 * constantFixedTime && animtimer < 22 * constantFixedTime)
 				{
-					UnityEngine.GUI.Label(new UnityEngine.Rect((float)(0 * GameController.multipw), 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), "Time to beat:" + UnityEngine.PlayerPrefs.GetString("IncomingChallengeTime"));
+					UnityEngine.GUI.Label(new UnityEngine.Rect(0 * GameController.multipw, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), "Time to beat:" + UnityEngine.PlayerPrefs.GetString("IncomingChallengeTime"));
 				}
 			}
 			else if (GameController.OFLoggedIn)
@@ -2327,26 +2327,26 @@ public class RigidController : UnityEngine.MonoBehaviour
 				}
 				if (animtimer >= 22 * constantFixedTime && animtimer < 27 * constantFixedTime)
 				{
-					UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), "Your Rank: " + GameController.PlayerRank + rankSuffix);
+					UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), "Your Rank: " + GameController.PlayerRank + rankSuffix);
 				}
 				if (animtimer >= 16 * constantFixedTime && animtimer < 22 * constantFixedTime)
 				{
-					UnityEngine.GUI.Label(new UnityEngine.Rect((float)(0 * GameController.multipw), 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), "Your Record: " + GameController.PlayerScore);
+					UnityEngine.GUI.Label(new UnityEngine.Rect(0 * GameController.multipw, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), "Your Record: " + GameController.PlayerScore);
 				}
 				if (animtimer >= 8 * constantFixedTime && animtimer < 16 * constantFixedTime)
 				{
-					UnityEngine.GUI.Label(new UnityEngine.Rect((float)(0 * GameController.multipw), 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), "World Record: " + GameController.firstOnActualTrackScore);
+					UnityEngine.GUI.Label(new UnityEngine.Rect(0 * GameController.multipw, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), "World Record: " + GameController.firstOnActualTrackScore);
 				}
 			}
 			else
 			{
 				if (animtimer >= 22 * constantFixedTime && animtimer < 27 * constantFixedTime)
 				{
-					UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), "Target Time: " + tracktarget_gui);
+					UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), "Target Time: " + tracktarget_gui);
 				}
 				if (animtimer >= 8 * constantFixedTime && animtimer < 22 * constantFixedTime)
 				{
-					UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), "Local Best: " + localBest);
+					UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), "Local Best: " + localBest);
 				}
 			}
 		}
@@ -2354,11 +2354,11 @@ public class RigidController : UnityEngine.MonoBehaviour
 		{
 			if (animtimer >= 16 * constantFixedTime && animtimer < 22 * constantFixedTime)
 			{
-				UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), "Time to learn !");
+				UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), "Time to learn !");
 			}
 			if (animtimer >= 8 * constantFixedTime && animtimer < 16 * constantFixedTime)
 			{
-				UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, (float)(360 * GameController.multipw), (float)(40 * GameController.multiph)), "Get Ready !" + tracktarget_gui);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), "Get Ready !" + tracktarget_gui);
 			}
 		}
 	}
@@ -2371,7 +2371,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.GameObject audioObject = new UnityEngine.GameObject("One shot audio");
 		audioObject.transform.position = position;
-		UnityEngine.AudioSource audioSource = (UnityEngine.AudioSource)(object)audioObject.AddComponent(typeof(UnityEngine.AudioSource));
+		UnityEngine.AudioSource audioSource = (UnityEngine.AudioSource)audioObject.AddComponent(typeof(UnityEngine.AudioSource));
 		audioSource.clip = clip;
 		audioSource.volume = volume;
 		audioSource.Play();
