@@ -33,9 +33,8 @@ public class LiftMover : MonoBehaviour
 		if(ldirection == 0) {
 			if(transform.position.y < ylimitmax) {
 				// Motion is 0.5 units per second, so it may overshoot a limit by one frame's step.
-				float py = transform.position.y + (speedstep * Time.deltaTime);
 				Vector3 position = transform.position;
-				position.y = py;
+				position.y = transform.position.y + (speedstep * Time.deltaTime);
 				transform.position = position;
 			}
 			else {
@@ -57,9 +56,8 @@ public class LiftMover : MonoBehaviour
 		}
 		if(ldirection == 1) {
 			if(transform.position.y > ylimitmin) {
-				float py = transform.position.y - (speedstep * Time.deltaTime);
 				Vector3 position = transform.position;
-				position.y = py;
+				position.y = transform.position.y - (speedstep * Time.deltaTime);
 				transform.position = position;
 			}
 			else {

@@ -56,7 +56,6 @@ public class Respawn : MonoBehaviour
         {
             guiObj.active = true;
             guiObj.renderer.enabled = true;
-            checkpoint_animation animScript = (checkpoint_animation) guiObj.GetComponent(typeof(checkpoint_animation));
             checkpoint_animation.TheTime = 0;
 			
             // This must run before currentRespawn is reassigned, or the new checkpoint would be

@@ -1027,13 +1027,12 @@ public class RigidController : UnityEngine.MonoBehaviour
 		// only once.
 		if (GameController.ChallengeActive && !GameController.challengeLaunched)
 		{
-			string challengeMessage = null;
 			GameController.challengeLaunched = true;
 			hasLoadStarted = true;
 			GameController.ActualWorld = UnityEngine.PlayerPrefs.GetInt("IncomingChallengeWorld");
 			GameController.ActualLevel = UnityEngine.PlayerPrefs.GetInt("IncomingChallengeLevel");
 			GameController.ChallengeSender = UnityEngine.PlayerPrefs.GetString("IncomingChallengeUser");
-			challengeMessage = "Beat " + GameController.ChallengeSender + " on " + GameController.altName[GameController.ActualLevel - 1][GameController.ActualWorld] + " time to beat: " + UnityEngine.PlayerPrefs.GetString("IncomingChallengeTime");
+			string challengeMessage = "Beat " + GameController.ChallengeSender + " on " + GameController.altName[GameController.ActualLevel - 1][GameController.ActualWorld] + " time to beat: " + UnityEngine.PlayerPrefs.GetString("IncomingChallengeTime");
 			UnityEngine.Debug.Log(challengeMessage);
 			GameController.myString = challengeMessage;
 			if (GameController.oniPad)

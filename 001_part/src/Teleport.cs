@@ -37,8 +37,7 @@ int spawnDelay = 100;
 	public void OnTriggerStay(Collider col) {
 	//va ad agire sul giocatore trasportandolo nel teleport specificato in transform.
 		if(col == oplayer.collider){
-			Vector3 destPos = new Vector3();
-			destPos = destination.position;
+			Vector3 destPos = destination.position;
 			if(spawnDelay == 100)
 			{
 				rplayer.velocity=Vector3.zero;

@@ -6,11 +6,9 @@ using UnityEngine;
 public class UfoTrigger : MonoBehaviour {
 
 public void OnTriggerEnter (Collider col) { //on enter
-	GameObject Player = null;
-	Player = GameObject.Find("Player");
+	GameObject Player = GameObject.Find("Player");
 	// Only the object named Player counts; the activation is shared by all TrigUfo objects.
 	if (col.gameObject == Player) { //if player
-		var trig = (TrigUfo)UfoObj.GetComponent(typeof(TrigUfo));
 		TrigUfo.activated = true; //attiva il GO
 		UfoObj.audio.Play(); //si attiva la canzoncina
 	}

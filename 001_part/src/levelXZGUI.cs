@@ -19,38 +19,32 @@ public class levelXZGUI : MonoBehaviour
 		// both oniPad and fourthGen gets the 21 pixel size.
 		if(GameController.oniPad)
 		{
-			int width = 21;
 			Rect rwi = gui.pixelInset;
-			rwi.width = width;
+			rwi.width = 21;
 			gui.pixelInset = rwi;
-			int height = 21;
 			Rect rhi = gui.pixelInset;
-			rhi.height = height;
+			rhi.height = 21;
 			gui.pixelInset = rhi;
 			return;
 		}
 		
 		if(GameController.fourthGen)
 		{
-			int width = 17;
 			Rect rwi = gui.pixelInset;
-			rwi.width = width;
+			rwi.width = 17;
 			gui.pixelInset = rwi;
-			int height = 17;
 			Rect rhi = gui.pixelInset;
-			rhi.height = height;
+			rhi.height = 17;
 			gui.pixelInset = rhi;
 			return;
 		}
 		
 		// Any device that is neither class gets an 11 pixel square.
-		int width2 = 11;
 		Rect rwi2 = gui.pixelInset;
-		rwi2.width = width2;
+		rwi2.width = 11;
 		gui.pixelInset = rwi2;
-		int height2 = 11;
 		Rect rhi2 = gui.pixelInset;
-		rhi2.height = height2;
+		rhi2.height = 11;
 		gui.pixelInset = rhi2;
 	}
 
@@ -66,86 +60,71 @@ public class levelXZGUI : MonoBehaviour
 			if(Screen.width == 1024){
 				// The base is scaled by multipw but the tilt offset is not, so with dir.x at 1 the
 				// marker sits 144 pixels right of 209 * multipw.
-				float px = 209 * GameController.multipw + RigidController.dir.x * 144;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 209 * GameController.multipw + RigidController.dir.x * 144;
 				gui.pixelInset = rx;
 				// A 1024 wide screen with a height not listed moves only in x.
 				if(Screen.height == 580) {
-					float pz = 125 * GameController.multiph + RigidController.dir.z * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 125 * GameController.multiph + RigidController.dir.z * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 552) {
-					float pz = 123 * GameController.multiph + RigidController.dir.z * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 123 * GameController.multiph + RigidController.dir.z * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 600) {
-					float pz = 126 * GameController.multiph + RigidController.dir.z * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 126 * GameController.multiph + RigidController.dir.z * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 768) {
-					float pz = 132 * GameController.multiph + RigidController.dir.z * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 132 * GameController.multiph + RigidController.dir.z * 144;
 					gui.pixelInset = ry;
 				}
 			}
 			else if(Screen.width == 1280){
 				if(Screen.height == 752) {
-				float px = 210 * GameController.multipw + RigidController.dir.x * 144;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 210 * GameController.multipw + RigidController.dir.x * 144;
 				gui.pixelInset = rx;
-				float pz = 134 * GameController.multiph + RigidController.dir.z * 144;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 134 * GameController.multiph + RigidController.dir.z * 144;
 				gui.pixelInset = ry;
 				}
 				if(Screen.height == 800) {
-					float px = 210 * GameController.multipw + RigidController.dir.x * 144;
 					Rect rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 210 * GameController.multipw + RigidController.dir.x * 144;
 					gui.pixelInset = rx;
-					float pz = 136 * GameController.multiph + RigidController.dir.z * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 136 * GameController.multiph + RigidController.dir.z * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 720) {
-					float px = 210 * GameController.multipw + RigidController.dir.x * 144;
 					Rect rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 210 * GameController.multipw + RigidController.dir.x * 144;
 					gui.pixelInset = rx;
-					float pz = 133 * GameController.multiph + RigidController.dir.z * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 133 * GameController.multiph + RigidController.dir.z * 144;
 					gui.pixelInset = ry;
 				}
 			}
 			else if(Screen.height == 720) {
-					float px = 209 * GameController.multipw + RigidController.dir.x * 144;
 					Rect rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 209 * GameController.multipw + RigidController.dir.x * 144;
 					gui.pixelInset = rx;
-					float pz = 132 * GameController.multiph + RigidController.dir.z * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 132 * GameController.multiph + RigidController.dir.z * 144;
 					gui.pixelInset = ry;
 			}
 			else {
-					float px = 208 * GameController.multipw + RigidController.dir.x * 144;
 					Rect rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 208 * GameController.multipw + RigidController.dir.x * 144;
 					gui.pixelInset = rx;
-					float pz = 132 * GameController.multiph + RigidController.dir.z * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 132 * GameController.multiph + RigidController.dir.z * 144;
 					gui.pixelInset = ry;
 			}
 		}
@@ -154,56 +133,46 @@ public class levelXZGUI : MonoBehaviour
 			if(Screen.width == 960){
 				// Here the offsets are fixed pixels with no multiplier, so each width needs its
 				// own base.
-				float px = 419 + RigidController.dir.x * 128;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 419 + RigidController.dir.x * 128;
 				gui.pixelInset = rx;
-				float pz = 226 + RigidController.dir.z * 128;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 226 + RigidController.dir.z * 128;
 				gui.pixelInset = ry;
 			}
 			if(Screen.width == 854){
-				float px = 372 + RigidController.dir.x * 128;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 372 + RigidController.dir.x * 128;
 				gui.pixelInset = rx;
-				float pz = 198 + RigidController.dir.z * 128;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 198 + RigidController.dir.z * 128;
 				gui.pixelInset = ry;
 			}
 			if(Screen.width == 848){
-				float px = 369 + RigidController.dir.x * 128;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 369 + RigidController.dir.x * 128;
 				gui.pixelInset = rx;
-				float pz = 198 + RigidController.dir.z * 128;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 198 + RigidController.dir.z * 128;
 				gui.pixelInset = ry;
 			}
 			if(Screen.width == 800){
-				float px = 348 + RigidController.dir.x * 128;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 348 + RigidController.dir.x * 128;
 				gui.pixelInset = rx;
-				float pz = 198 + RigidController.dir.z * 128;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 198 + RigidController.dir.z * 128;
 				gui.pixelInset = ry;
 			}
 		}
 		
 		else {
 			// On the smallest class, dir.x of 0.5 places the marker at 209 + 32 = 241 pixels.
-			float px = 209 + RigidController.dir.x * 64;
 			Rect rx = gui.pixelInset;
-			rx.x = px;
+			rx.x = 209 + RigidController.dir.x * 64;
 			gui.pixelInset = rx;
-			float pz = 132 + RigidController.dir.z * 64;
 			Rect ry = gui.pixelInset;
-			ry.y = pz;
+			ry.y = 132 + RigidController.dir.z * 64;
 			gui.pixelInset = ry;
 		}
 	}

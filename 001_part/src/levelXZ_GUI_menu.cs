@@ -36,13 +36,11 @@ private Vector3 lowPassValue = Vector3.zero;
 		gui = (GUITexture)GetComponent (typeof (GUITexture));
 		// Uses the fixed 480 width, not Screen.width; with a 13 pixel inset x becomes 240 - 13 =
 		// 227 before Update moves it.
-		float wi = (ScreenWidth / 2) - gui.pixelInset.width;
 		Rect pixInset = gui.pixelInset;
-		pixInset.x = wi;
+		pixInset.x = (ScreenWidth / 2) - gui.pixelInset.width;
 		gui.pixelInset = pixInset;
-		float hi = 0;
 		Rect pixInsetH = gui.pixelInset;
-		pixInsetH.y = hi;
+		pixInsetH.y = 0;
 		gui.pixelInset = pixInsetH;
 		// If no GameController is found, only a log is written; Update on Android still calls
 		// FixAcceleration on it.
@@ -61,23 +59,19 @@ private Vector3 lowPassValue = Vector3.zero;
 		{
 			gui.texture = (Texture)Resources.Load ("point_ipad");
 			if(Screen.width == 1280) {
-			int width = 21;
 			Rect rwi = gui.pixelInset;
-			rwi.width = width;
+			rwi.width = 21;
 			gui.pixelInset = rwi;
-			int height = 21;
 			Rect rhi = gui.pixelInset;
-			rhi.height = height;
+			rhi.height = 21;
 			gui.pixelInset = rhi;
 			}
 			else {
-				int width = 19;
 				Rect rwi = gui.pixelInset;
-				rwi.width = width;
+				rwi.width = 19;
 				gui.pixelInset = rwi;
-				int height = 19;
 				Rect rhi = gui.pixelInset;
-				rhi.height = height;
+				rhi.height = 19;
 				gui.pixelInset = rhi;
 			}
 			gui.color = new Color (0.5F, 0.5F, 0.5F, 0.5F);
@@ -86,26 +80,22 @@ private Vector3 lowPassValue = Vector3.zero;
 		if(GameController.fourthGen)
 		{
 			gui.texture = (Texture)Resources.Load ("point_ipad");
-			int width = 19;
 			Rect rwi = gui.pixelInset;
-			rwi.width = width;
+			rwi.width = 19;
 			gui.pixelInset = rwi;
-			int height = 19;
 			Rect rhi = gui.pixelInset;
-			rhi.height = height;
+			rhi.height = 19;
 			gui.pixelInset = rhi;
 			gui.color = new Color (0.5F, 0.5F, 0.5F, 0.5F);
 			return;
 		}
 		
 		// The fallback keeps the existing texture and colour and only sets a 13 pixel square.
-		int width2 = 13;
 		Rect rwi2 = gui.pixelInset;
-		rwi2.width = width2;
+		rwi2.width = 13;
 		gui.pixelInset = rwi2;
-		int height2 = 13;
 		Rect rhi2 = gui.pixelInset;
-		rhi2.height = height2;
+		rhi2.height = 13;
 		gui.pixelInset = rhi2;
 	}
 
@@ -126,9 +116,8 @@ private Vector3 lowPassValue = Vector3.zero;
 			// way.
 			zz = Mathf.Clamp (accRawVector.x, -0.225F, 0.225F);
 			xx = -Mathf.Clamp (accRawVector.y, -0.225F, 0.225F);
-			float px = xx * GameController.Sensib * 10;
 			Vector3 gravity = Physics.gravity;
-			gravity.x = px;
+			gravity.x = xx * GameController.Sensib * 10;
 			Physics.gravity = gravity;
 		}
 		else {
@@ -136,9 +125,8 @@ private Vector3 lowPassValue = Vector3.zero;
 			// smoothing.
 			xx = -Input.GetAxis ("Mouse X");
 			zz = -Input.GetAxis ("Mouse Y");
-			float px = xx * GameController.Sensib;
 			Vector3 gravity = Physics.gravity;
-			gravity.x = px;
+			gravity.x = xx * GameController.Sensib;
 			Physics.gravity = gravity;
 		}
 		// The lerp factor is smooth * deltaTime; at 60 fps and smooth 6 the marker covers a tenth
@@ -153,94 +141,77 @@ private Vector3 lowPassValue = Vector3.zero;
 		lastZ = zz;
 		if(GameController.oniPad){
 			if(Screen.width == 1280){
-				float px = 179f * GameController.multipw + xx * 144;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 179f * GameController.multipw + xx * 144;
 				gui.pixelInset = rx;
 				// On a 1280 wide screen the later height checks overwrite earlier ones; 800 ends
 				// with base 191, 720 or less with 171 and 91.
 				if(Screen.height > 720) {
-					float pz = 92f * GameController.multiph + zz * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 92f * GameController.multiph + zz * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 768) {
-					float pz = 92f * GameController.multiph + zz * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 92f * GameController.multiph + zz * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 752) {
-					px = 179f * GameController.multipw + xx * 144;
 					rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 179f * GameController.multipw + xx * 144;
 					gui.pixelInset = rx;
-					float pz = 92f * GameController.multiph + zz * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 92f * GameController.multiph + zz * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 800) {
-					px = 191f * GameController.multipw + xx * 144;
 					rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 191f * GameController.multipw + xx * 144;
 					gui.pixelInset = rx;
-					float pz = 92f * GameController.multiph + zz * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 92f * GameController.multiph + zz * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height <= 720) {
-					px = 171f * GameController.multipw + xx * 144;
 					rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 171f * GameController.multipw + xx * 144;
 					gui.pixelInset = rx;
-					float pz = 91f * GameController.multiph + zz * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 91f * GameController.multiph + zz * 144;
 					gui.pixelInset = ry;
 				}
 			}
 			if(Screen.width == 1196) {
-				float px = 184f * GameController.multipw + xx * 144;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 184f * GameController.multipw + xx * 144;
 				gui.pixelInset = rx;
-				float pz = 92f * GameController.multiph + zz * 144;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 92f * GameController.multiph + zz * 144;
 				gui.pixelInset = ry;
 			}
 			if(Screen.width == 1024) {
 				if(Screen.height == 600) {
-					float px = 379 + xx * 144;
 					Rect rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 379 + xx * 144;
 					gui.pixelInset = rx;
-					float pz = 170 + zz * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 170 + zz * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 552) {
-					float px = 349 + xx * 144;
 					Rect rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 349 + xx * 144;
 					gui.pixelInset = rx;
-					float pz = 156 + zz * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 156 + zz * 144;
 					gui.pixelInset = ry;
 				}
 				if(Screen.height == 580) {
-					float px = 367 + xx * 144;
 					Rect rx = gui.pixelInset;
-					rx.x = px;
+					rx.x = 367 + xx * 144;
 					gui.pixelInset = rx;
-					float pz = 165 + zz * 144;
 					Rect ry = gui.pixelInset;
-					ry.y = pz;
+					ry.y = 165 + zz * 144;
 					gui.pixelInset = ry;
 				}
 				
@@ -249,55 +220,45 @@ private Vector3 lowPassValue = Vector3.zero;
 		
 		else if(GameController.fourthGen){
 			if(Screen.width == 960){
-				float px = 341 + xx * 144;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 341 + xx * 144;
 				gui.pixelInset = rx;
-				float pz = 153 + zz * 144;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 153 + zz * 144;
 				gui.pixelInset = ry;
 			}
 			if(Screen.width == 854){
-				float px = 302 + xx * 144;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 302 + xx * 144;
 				gui.pixelInset = rx;
-				float pz = 135 + zz * 144;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 135 + zz * 144;
 				gui.pixelInset = ry;
 			}
 			if(Screen.width == 848){
-				float px = 302 + xx * 128;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 302 + xx * 128;
 				gui.pixelInset = rx;
-				float pz = 135 + zz * 128;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 135 + zz * 128;
 				gui.pixelInset = ry;
 			}
 			if(Screen.width == 800){
-				float px = 302 + xx * 128;
 				Rect rx = gui.pixelInset;
-				rx.x = px;
+				rx.x = 302 + xx * 128;
 				gui.pixelInset = rx;
-				float pz = 135 + zz * 128;
 				Rect ry = gui.pixelInset;
-				ry.y = pz;
+				ry.y = 135 + zz * 128;
 				gui.pixelInset = ry;
 			}
 		}
 		
 		else {
-			float px = 201 + xx * 64;
 			Rect rx = gui.pixelInset;
-			rx.x = px;
+			rx.x = 201 + xx * 64;
 			gui.pixelInset = rx;
-			float pz = 90 + zz * 64;
 			Rect ry = gui.pixelInset;
-			ry.y = pz;
+			ry.y = 90 + zz * 64;
 			gui.pixelInset = ry;
 		}
 	}

@@ -30,7 +30,6 @@ LiftMoverZXtrigger metrop;
 	}
 	//va ad attivare l'audio della sponda.
 	public void OnCollisionEnter(Collision col){     
-        RigidController controller = (RigidController) oplayer.GetComponent(typeof(RigidController));
         if(col.collider == cplayer)
             audio.Play();
 	}
