@@ -138,7 +138,7 @@ public static class Scenes
 		Make("aSkybox");
 
 		// The intro clip of this world and level.
-		string clip = GameController.ActualWorld == 5 ? "MainCam_Start_Tutorial"
+		string clip = GameController.ActualWorld == (int)Worlds.Tutorial ? "MainCam_Start_Tutorial"
 			: "MainCam_Start_" + GameController.WorldStrings[GameController.ActualWorld] + "_Level" + (GameController.ActualLevel < 10 ? "0" : "") + GameController.ActualLevel;
 		GameObject cam = At(Make("Main Camera", typeof(Animation)), 0, 10, -20);
 		cam.animation.clip = new AnimationClip(clip, 30f);

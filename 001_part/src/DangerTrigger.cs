@@ -18,7 +18,7 @@ public class DangerTrigger : MonoBehaviour
 		{
 			elapsedTime = 0;
 			// In the tutorial each type's popup is shown once.
-			bool tutorial = GameController.ActualWorld == 5;
+			bool tutorial = GameController.ActualWorld == (int)Worlds.Tutorial;
 			switch (dangerType)
 			{
 			case DangerType.Hole:

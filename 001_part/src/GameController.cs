@@ -158,7 +158,7 @@ public class GameController : MonoBehaviour
 		adManager.Init("YOUR_ADMOB_ID", string.Empty);
 		adStarted = true;
 		
-		ActualWorld = 3;
+		ActualWorld = (int)Worlds.East;
 		
 
 		

@@ -373,9 +373,9 @@ public class RigidController : UnityEngine.MonoBehaviour
 		{
 			lowPassValue = UnityEngine.Input.acceleration;
 			UnityEngine.Screen.orientation = UnityEngine.ScreenOrientation.LandscapeLeft;
-			// -1 stops the screen from dimming during play, since tilt-only play can go a long
-			// time without a touch.
-			UnityEngine.Screen.sleepTimeout = -1;
+			// The screen must not dim during play, since tilt-only play can go a long time without
+			// a touch.
+			UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
 		}
 		else
 		{
@@ -408,7 +408,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		o_script.gameObject.audio.loop = false;
 		// Level numbers start at 1 and index these tables at Level-1. World is used as the index
 		// without change; the rows hold the five race worlds only, so the tutorial skips them.
-		if (GameController.ActualWorld != 5)
+		if (GameController.ActualWorld != (int)Worlds.Tutorial)
 		{
 			codestring = GameController.OFLBcode[GameController.ActualLevel - 1][GameController.ActualWorld];
 			achl = GameController.OFALcode[GameController.ActualLevel - 1][GameController.ActualWorld];
@@ -599,7 +599,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		GUIReady.audio.volume = GameController.SoundLevel;
 		GUIGo.audio.volume = GameController.SoundLevel;
 		zParticleEmitter.audio.volume = GameController.SoundLevel;
-		if (GameController.ActualLevel == 1 && GameController.ActualWorld == 5)
+		if (GameController.ActualLevel == 1 && GameController.ActualWorld == (int)Worlds.Tutorial)
 		{
 			animationString = "MainCam_Start_Tutorial";
 			trackname_gui = "Tutorial";
@@ -650,7 +650,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		}
 		if (GameController.oniPad || GameController.fourthGen)
 		{
-			if (GameController.ActualWorld == 5 || GameController.ActualWorld == 4)
+			if (GameController.ActualWorld == (int)Worlds.Tutorial || GameController.ActualWorld == (int)Worlds.oSpace)
 			{
 				SpaceSkybox = UnityEngine.GameObject.Find("aSkybox");
 				UnityEngine.Object.Destroy(SpaceSkybox);
@@ -1101,7 +1101,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 				GameController.openFeint.LaunchDashboardWithLeaderboardID(codestring);
 			}
 			string targetText = null;
-			if (GameController.ActualLevel == 1 && GameController.ActualWorld == 5)
+			if (GameController.ActualLevel == 1 && GameController.ActualWorld == (int)Worlds.Tutorial)
 			{
 				targetText = "None";
 			}
@@ -1212,7 +1212,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 			// done.
 			if (playerstate == waitingForLoad && levelEndCounter > constantFixedTime * 3.6f)
 			{
-				if (GameController.ActualLevel == 1 && GameController.ActualWorld == 5)
+				if (GameController.ActualLevel == 1 && GameController.ActualWorld == (int)Worlds.Tutorial)
 				{
 					if (!GameController.oniPad && !GameController.fourthGen)
 					{
@@ -1629,7 +1629,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		else if (playerstate == 0 && !ispaused)
+		else if (playerstate == activeStandBy && !ispaused)
 		{
 			playerstate = activeForPlaying;
 			timescript.enabled = true;
@@ -1658,7 +1658,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 				playerobj.transform.renderer.enabled = true;
 				break;
 			}
-			if (GameController.ActualWorld != 5)
+			if (GameController.ActualWorld != (int)Worlds.Tutorial)
 			{
 				if (GameController.OFLoggedIn && (GameController.PlayerRank > 0 || GameController.ChallengeActive))
 				{
@@ -1767,7 +1767,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 				break;
 			}
 			blobShadow.active = false;
-			if (AboutToDie > 50)
+			if (AboutToDie > constantFixedTime)
 			{
 				AboutToDie = 0;
 				switch (GameController.PhysMat)
@@ -1993,7 +1993,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 		ENDTIME.guiText.material.color = new UnityEngine.Color(1f, 1f, 1f, 0f);
 		ENDTIME.guiText.enabled = true;
 		endTime = ENDTIME.guiText.text;
-		if (GameController.ActualWorld != 5)
+		if (GameController.ActualWorld != (int)Worlds.Tutorial)
 		{
 			subScore += GUITimer.minutes * 10000;
 			subScore += GUITimer.seconds * 100;
@@ -2239,7 +2239,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 	{
 		string timeKey = null;
 		string localBest = null;
-		if (GameController.ActualWorld < 5 && !GameController.OFLoggedIn)
+		if (GameController.ActualWorld < (int)Worlds.Tutorial && !GameController.OFLoggedIn)
 		{
 			timeKey = GameController.WorldStrings[GameController.ActualWorld] + GameController.ActualLevel + "_time";
 			localBest = UnityEngine.PlayerPrefs.GetString(timeKey);
@@ -2255,7 +2255,7 @@ public class RigidController : UnityEngine.MonoBehaviour
 			UnityEngine.GUI.Label(new UnityEngine.Rect(0f, 15 * GameController.multiph, 360 * GameController.multipw, 40 * GameController.multiph), GameController.WorldStrings[GameController.ActualWorld] + " - " + trackname_gui);
 		}
 		string rankSuffix = null;
-		if (GameController.ActualWorld < 5)
+		if (GameController.ActualWorld < (int)Worlds.Tutorial)
 		{
 			if (GameController.ChallengeActive)
 			{

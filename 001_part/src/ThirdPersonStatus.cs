@@ -75,7 +75,7 @@ public class ThirdPersonStatus : MonoBehaviour
 	{
 		GUITimer.startTime += seconds;
 		// The tutorial explains the time bonus once.
-		if (GameController.ActualWorld == 5 && RigidController.tutTimeBonus == 0)
+		if (GameController.ActualWorld == (int)Worlds.Tutorial && RigidController.tutTimeBonus == 0)
 			RigidController.tutTimeBonus = 1;
 	}
 }
